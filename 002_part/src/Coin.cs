@@ -201,12 +201,12 @@ public class Coin : InteractiveItem {
 	protected override void OnPickup(GameObject playerGO) {
 		base.OnPickup (playerGO);
 		// The counter is capped at 7, so at most seven rising coin sounds are used, starting at
-		// Coin.
+		// StarGet1.
 		if (GameManager.Instance.coinPickupCounter < maxCoinSound){
 			GameManager.Instance.coinPickupCounter++;
 		}
 		GameManager.Instance.lastCoinPickedTime = Time.realtimeSinceStartup;
-		SoundsManager.Instance.PlaySoundWithRepeat( (SoundsManager.LevelSoundsEnum)((int)SoundsManager.LevelSoundsEnum.Coin + (GameManager.Instance.coinPickupCounter-1) ) );
+		SoundsManager.Instance.PlaySoundWithRepeat( (SoundsManager.LevelSoundsEnum)((int)SoundsManager.LevelSoundsEnum.StarGet1 + (GameManager.Instance.coinPickupCounter-1) ) );
 		if(GameManager.Instance.DoubleCoins 
 		  ||(PowerUpsManager.Instance.WillMagnetDoubleCoinValue && PowerUpsManager.Instance.IsMagnetActivated))
 		{

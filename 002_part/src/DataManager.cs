@@ -1309,7 +1309,7 @@ public class DataManager : MonoBehaviour
         return AchievementManager.Instance.GetRecentAchievments();
 	}// end for other scripts
 
-	public void ShowPopup (string Title,string TextToShow, PopUpMenuScript.PopupDelegate YesBtnDelegate, PopUpMenuScript.PopupDelegate NoDeleagate, PopUpType type)
+	public void ShowPopup (string Title,string TextToShow, PopUpMenuScript.PopupDelegate YesBtnDelegate = null, PopUpMenuScript.PopupDelegate NoDeleagate = null, PopUpType type = PopUpType.Ok)
 	{
         if (MenuManager.Instance != null)
             MenuManager.Instance.popupRef.ShowPopup(Title, TextToShow, YesBtnDelegate, NoDeleagate, type);

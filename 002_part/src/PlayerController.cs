@@ -537,7 +537,7 @@ public class PlayerController : MonoBehaviour
     private void FixedUpdate()
     {
         //Check If the game is not yet started 
-        if (GameManager.Instance == null || GameManager.Instance.currentState == null || GameManager.Instance.currentState.Name == "showingMainMenu" || isPaused
+        if (GameManager.Instance == null || GameManager.Instance.currentState == null || GameManager.Instance.currentState.Name == "ShowingMenu" || isPaused
             || !(GameManager.Instance.currentState.Name == "playingGame" || GameManager.Instance.currentState.Name == "playingTutorial")) return;
         
 

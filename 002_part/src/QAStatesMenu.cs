@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// The pages of the QA menu.
+/// </summary>
+public enum QAStatesMenu
+{
+	MainPage,
+	AnaylaticsConsole
+}

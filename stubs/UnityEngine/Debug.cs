@@ -1,0 +1,20 @@
+// Part of the Unity engine stand-in: Debug writes one line a message to standard output.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message) { Write("", message); }
+		public static void Log(object message, Object context) { Write("", message); }
+		public static void LogWarning(object message) { Write("Warning: ", message); }
+		public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
+		public static void LogError(object message) { Write("Error: ", message); }
+		public static void LogError(object message, Object context) { Write("Error: ", message); }
+
+		static void Write(string prefix, object message)
+		{
+			Console.Out.WriteLine(prefix + (message == null ? "Null" : message.ToString()));
+		}
+	}
+}
