@@ -108,11 +108,11 @@ public class Player : StateImplementor
 	/// </summary>
 	private void Setup()
 	{
+		controller = GetComponent<PlayerController>();
+		body = GetComponent<CharacterController>();
 		if (idle != null)
 			return;
 
-		controller = GetComponent<PlayerController>();
-		body = GetComponent<CharacterController>();
 		standingHeight = body.height;
 		standingCenter = body.center;
 		GameManager.Instance.Player = this;
@@ -157,7 +157,7 @@ public class Player : StateImplementor
 	public void Init()
 	{
 		Setup();
-		dead = paused = false;
+		dead = false;
 		queuedInput = QueuedInputType.None;
 		jumpQueued = false;
 		trickJumpClip = null;
@@ -288,6 +288,7 @@ public class Player : StateImplementor
 		{
 			GameManager.Instance.DataForAchievementsProgress.NumberOfJumps++;
 		}
+		SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.PlayerJump);
 		// A trick clip set by the obstacle ahead is used while that obstacle is still ahead.
 		trickJump = trickJumpClip != null && Vector3.Dot(obstacleWorldPos - transform.position, transform.forward) > 0f;
 		if (Hud != null)
@@ -475,6 +476,7 @@ public class Player : StateImplementor
 		FollowLine(wallPoint, wallPoint + transform.forward, true);
 		if (stateTime > 0.1f && controller.IsGrounded())
 		{
+			SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.WallRunningLanding);
 			Land();
 		}
 	}
@@ -510,6 +512,7 @@ public class Player : StateImplementor
 
 	public void TripToDie()
 	{
+		SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.TripDeath);
 		Die(trippingToDeath);
 	}
 
@@ -561,6 +564,7 @@ public class Player : StateImplementor
 		jumpQueued = false;
 		if (deadDrop)
 			controller.ResetMoveDirection();
+		SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.PlayerFalling);
 		UpdateState(falling);
 	}
 
@@ -693,6 +697,7 @@ public class Player : StateImplementor
 		GameObject shuriken = Instantiate(shurikenPrefab, transform.position + Vector3.up, transform.rotation) as GameObject;
 		shuriken.layer = 13;
 		shuriken.GetComponent<Shuriken>().Throw(aim);
+		SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.ThrowShuriken);
 		if (target != null)
 		{
 			target.SendMessage("Tapped", SendMessageOptions.DontRequireReceiver);

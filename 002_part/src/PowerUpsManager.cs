@@ -78,16 +78,24 @@ public class PowerUpsManager : MonoBehaviour
 		}
 		timeLeft[type] = duration;
 
-		if (type == PowerUpTypes.TurboRun)
+		switch (type)
 		{
-			// ActivateTurboSpeed also turns the effect on.
-			GameManager.Instance.PlayerController.ActivateTurboSpeed(turboSpeed);
-			GameManager.Instance.PlayerController.OnBoostStarted();
+			case PowerUpTypes.TurboRun:
+				SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.GetTurbo);
+				// ActivateTurboSpeed also turns the effect on and starts the fire loop.
+				GameManager.Instance.PlayerController.ActivateTurboSpeed(turboSpeed);
+				GameManager.Instance.PlayerController.OnBoostStarted();
+				return;
+			case PowerUpTypes.CoinMagnet:
+				SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.VortexGet);
+				SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.VortexLoop, true);
+				break;
+			case PowerUpTypes.Invisibility:
+				SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.ShadowGet);
+				SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.ShadowLoop, true);
+				break;
 		}
-		else
-		{
-			PowerUpEffectManager.instance.ActivatePowerUp(type);
-		}
+		PowerUpEffectManager.instance.ActivatePowerUp(type);
 	}
 
 	private void Warn(PowerUpTypes type)
@@ -130,9 +138,14 @@ public class PowerUpsManager : MonoBehaviour
 				SegmentsGenerator.Instance.BroadcastMessage("TurboRunDeactivate", SendMessageOptions.DontRequireReceiver);
 				break;
 			case PowerUpTypes.Invisibility:
+				SoundsManager.Instance.StopSound(SoundsManager.LevelSoundsEnum.ShadowLoop);
 				GameManager.Instance.SendMessageToPlayer("DeactivateInvisibility", SendMessageOptions.DontRequireReceiver);
+				// Its warning made the gaps blink (PlayerController.InvisibilityWarning), unless a boost did.
+				if (!IsBoostActivated)
+					SegmentsGenerator.Instance.BroadcastMessage("TurboRunDeactivate", SendMessageOptions.DontRequireReceiver);
 				break;
 			case PowerUpTypes.CoinMagnet:
+				SoundsManager.Instance.StopSound(SoundsManager.LevelSoundsEnum.VortexLoop);
 				WillMagnetDoubleCoinValue = false;
 				break;
 		}

@@ -188,7 +188,7 @@ public class SegmentsGenerator : MonoBehaviour
 		return placed;
 	}
 
-	// The receivers of the power-up broadcasts that end the auto-run: the gaps blink, then open.
+	// The power-up broadcasts near and at the end of the auto-run: the track's gaps blink, then stop.
 	void TurboRunWarning()
 	{
 		BroadcastMessage("Blink", SendMessageOptions.DontRequireReceiver);
@@ -196,7 +196,7 @@ public class SegmentsGenerator : MonoBehaviour
 
 	void TurboRunDeactivate()
 	{
-		BroadcastMessage("OpenGap", SendMessageOptions.DontRequireReceiver);
+		BroadcastMessage("StopBlinking", SendMessageOptions.DontRequireReceiver);
 	}
 
 	void OnGUI()

@@ -22,6 +22,7 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return t; } }
+		public GameObject gameObject { get { return this; } }
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 

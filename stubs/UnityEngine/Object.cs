@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int nextId;
+		internal static int nextId;
 		internal int instanceId = --nextId;
 		internal bool destroyed;
 		string objectName = "";
@@ -74,7 +74,8 @@ namespace UnityEngine
 			GameObject root = CopyTree(srcRoot, null, map);
 			root.name = srcRoot.name + "(Clone)";
 			if (srcRoot.prefab) root.activeSelfField = true;
-			if (position.HasValue) { root.transform.localPosition = position.Value; root.transform.localRotation = rotation; }
+			root.transform.localPos = position ?? srcRoot.transform.position;
+			root.transform.localRot = position.HasValue ? rotation : srcRoot.transform.rotation;
 			foreach (var pair in map)
 				if (pair.Key is Component sc && !(sc is Transform))
 					CopyFields(sc, pair.Value, typeof(Component), map, false);
@@ -119,7 +120,12 @@ namespace UnityEngine
 		internal static object Create(Type t)
 		{
 			try { return Activator.CreateInstance(t, true); }
-			catch (MissingMethodException) { return RuntimeHelpers.GetUninitializedObject(t); }
+			catch (MissingMethodException)
+			{
+				object o = RuntimeHelpers.GetUninitializedObject(t);
+				if (o is Object uo) uo.instanceId = --Object.nextId;
+				return o;
+			}
 		}
 
 		static FieldInfo[] Fields(Type t, Type stop)
@@ -154,6 +160,7 @@ namespace UnityEngine
 			if (depth > 8) return false;
 			if (v is Array a)
 			{
+				if (t.GetElementType().IsPrimitive) { copy = a.Clone(); return true; }
 				var na = Array.CreateInstance(t.GetElementType(), a.Length);
 				for (int i = 0; i < a.Length; i++) if (Copy(a.GetValue(i), map, asset, depth + 1, out object e)) na.SetValue(e, i);
 				copy = na;

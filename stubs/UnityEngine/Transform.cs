@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable<Transform>
+	public class Transform : Component, IEnumerable
 	{
 		internal Vector3 localPos, localScl = Vector3.one;
 		internal Quaternion localRot = Quaternion.identity;
@@ -83,8 +83,7 @@ namespace UnityEngine
 			}
 			return x;
 		}
-		public IEnumerator<Transform> GetEnumerator() { return ((IEnumerable<Transform>)children.ToArray()).GetEnumerator(); }
-		IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(translation) : translation; }

@@ -22,15 +22,13 @@ public static class FingerGestures
 	public static event DragEndEventHandler OnDragEnd;
 	public static event SwipeEventHandler OnSwipe;
 
-	/// <summary>The axis direction the (normalised) vector lies within `tolerance` of, or None.</summary>
+	/// <summary>The direction of the (normalised) vector's dominant axis if that component reaches 1 - tolerance, else None.</summary>
 	public static SwipeDirection GetSwipeDirection(Vector2 dir, float tolerance)
 	{
-		float min = Mathf.Clamp(1f - tolerance, 0f, 1f);
-		if (dir.x >= min) return SwipeDirection.Right;
-		if (-dir.x >= min) return SwipeDirection.Left;
-		if (dir.y >= min) return SwipeDirection.Up;
-		if (-dir.y >= min) return SwipeDirection.Down;
-		return SwipeDirection.None;
+		float min = Mathf.Clamp01(1f - tolerance);
+		if (Mathf.Abs(dir.x) >= Mathf.Abs(dir.y))
+			return dir.x >= min ? SwipeDirection.Right : -dir.x >= min ? SwipeDirection.Left : SwipeDirection.None;
+		return dir.y >= min ? SwipeDirection.Up : -dir.y >= min ? SwipeDirection.Down : SwipeDirection.None;
 	}
 
 	/// <summary>A swipe from the screen centre at 1000 pixels a second.</summary>
