@@ -1,8 +1,8 @@
 // The host's part: the NGUI UI of the scene Unity would load, as its inspector would hold it. A "UI Root" holds
 // the MenuManager object, whose children are one GameObject per menu (named by the menu's ID, so that a script's
 // `click <menu> <handler>` reaches it) and the popup "PopUpMenu"; beside it stands "AdditiveLoadingObject", the
-// loading screen. Art is left out: sprites, buttons and particles are blank objects. Buttons are blank objects
-// too: NGUI would send their handler name to the menu, which is what `click` does.
+// loading screen. Art is left out: sprites, buttons and particles are blank objects. A button only names its
+// handler here: NGUI would send that name to the menu, which is what `click` does.
 // Everything is built under inactive roots and switched on at the end, so that each Awake sees its fields set.
 using System;
 using System.Reflection;
@@ -474,7 +474,7 @@ public static class MenuScene
 	/// <summary>
 	/// What the inspector leaves to each menu's plainer fields: every still-empty public field of a UI type gets a
 	/// fresh child object named after the field (labels and ValueEditScripts get a label, tweens a disabled
-	/// TweenScale); empty arrays stay empty, as Unity serializes them.
+	/// TweenScale); an array left unset is empty, as Unity serializes it.
 	/// </summary>
 	static void Fill(Menu menu)
 	{

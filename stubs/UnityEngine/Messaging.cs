@@ -96,9 +96,10 @@ namespace UnityEngine
 		// Engine callback (Update, OnTriggerEnter, ...): the most-derived method of that name.
 		internal static bool Callback(MonoBehaviour mb, string name, object arg = null)
 		{
-			MethodInfo[] ms = Find(mb.GetType(), name);
-			if (ms.Length == 0) return false;
-			Call(mb, ms[0], arg, out object result);
+			// Unity calls only the form with the callback's own parameters (Update(float) is no Update).
+			MethodInfo m = Array.Find(Find(mb.GetType(), name), x => x.GetParameters().Length == (arg == null ? 0 : 1));
+			if (m == null) return false;
+			Call(mb, m, arg, out object result);
 			if (result is System.Collections.IEnumerator e && mb.go.Live) Scheduler.Start(mb, e, null);
 			return true;
 		}

@@ -62,6 +62,12 @@ public class WorldSideTests
 		Assert.Equal(new List<float> { 10, 20, 30, 40, 50, 60, 70 }, LaidZ(gen));
 		Assert.True(gen.pagodaStartSegment != null);
 
+		InteractiveItem item = EngineHost.NewPrefab("item").AddComponent<InteractiveItem>();
+		item.itemHeight = 1;
+		Assert.True(gen.GenerateItemsAtLeaves(item)); // on the newest segment only, once
+		Assert.False(gen.GenerateItemsAtLeaves(item));
+		Assert.Equal(new Vector3(0, 1, 75), ((InteractiveItem)Object.FindObjectOfType(typeof(InteractiveItem))).transform.position);
+
 		gen.Reset();
 		EngineHost.RunFrames(1);
 		Assert.Empty(LaidZ(gen));
