@@ -65,6 +65,14 @@ public static class GameScene
 		BuildCameras(generator);
 		MenuScene.Build();
 		CutSceneCameraScript.instance.mainMenu = GameObject.Find("MainMenu");
+
+		// The debug overlay and the frame counter as this release build carries them: the overlay is switched off
+		// in the inspector, and the counter shows only on a tester's device (the "Testing" setting).
+		GameObject debug = Make.Root("DebugTools");
+		debug.AddComponent<GUIText>();
+		debug.AddComponent<HUDFPS>().fpsLable = Make.Child(debug, "FpsLabel", Vector3.zero).AddComponent<UILabel>();
+		debug.AddComponent<LDT>();
+		Make.Live(debug);
 	}
 
 	/// <summary>The difficulty settings shipped with the game (an embedded resource of the game's assembly).</summary>

@@ -1,6 +1,6 @@
 // The host's input: runs a script of commands, one a line, against the scene (see CONTRACT.md, "The example host").
-//   wait S | swipe left|right|up|down | tap N | tilt X | click <object> <handler> [argument] | pause | resume
-//   key <key> down|up | state          (blank lines and lines starting with '#' are skipped)
+//   wait S | swipe left|right|up|down | tap N | tilt X | click <object> <handler> [argument] | drag <object> V | pause | resume
+//   key <key> down|up | state | labels <object> | gui [button]    (blank lines and lines starting with '#' are skipped)
 using System;
 using System.Globalization;
 using System.IO;
@@ -44,6 +44,10 @@ public static class ScriptRunner
 			case "click":
 				Click(word);
 				break;
+			case "drag":
+				// A finger drags the thumb of the named bar (an NGUI slider or on/off switch) to V, from 0 to 1.
+				GameObject.Find(word[1]).GetComponent<UIProgressBar>().value = Number(word[2]);
+				break;
 			case "pause":
 				// The app goes to the background: Unity sends OnApplicationPause(true) to every script.
 				EngineHost.SendApplicationPause(true);
@@ -56,6 +60,23 @@ public static class ScriptRunner
 				break;
 			case "state":
 				Console.WriteLine(StateLine());
+				break;
+			case "gui":
+				// The debug overlay's buttons (immediate-mode GUI): one frame is drawn, with the named button pressed
+				// if one is named; the buttons drawn are listed.
+				GUI.Pressed = word.Length > 1 ? line.Trim().Substring(3).Trim() : null;
+				EngineHost.Frame();
+				Console.WriteLine("gui: [" + string.Join("] [", GUI.Drawn) + "]" + (GUI.Pressed != null ? " no button " + GUI.Pressed : ""));
+				GUI.Pressed = null;
+				break;
+			case "labels":
+				// What the player reads on the named object: each label shown under it, as "name: text".
+				GameObject shown = GameObject.Find(word[1]);
+				if (shown == null)
+					Console.WriteLine("labels: no active object named " + word[1]);
+				else
+					foreach (UILabel label in shown.GetComponentsInChildren<UILabel>())
+						Console.WriteLine(label.name + ": " + (label.text ?? "").Replace("\n", " "));
 				break;
 			default:
 				Console.WriteLine("unknown command: " + line);

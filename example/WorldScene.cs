@@ -88,6 +88,8 @@ static class WorldScene
 		Make.Box(gap.gameObject, "FloorBefore", new Vector3(0, -0.5f, 6), new Vector3(10, 1, 12), false);
 		Make.Box(gap.gameObject, "FloorAfter", new Vector3(0, -0.5f, 24), new Vector3(10, 1, 12), false);
 		Hazard(gap, "Gap", Obstacle.ObstacleAvoidanceActions.Jump, new Vector3(0, -1.55f, 15), new Vector3(10, 3, 6)).deathType = Player.DeathType.FallInGap;
+		// The bridge over the gap, open (a trigger, unseen) until an auto-run or invisibility makes it solid.
+		Make.Box(gap.gameObject, "FillGap", new Vector3(0, -0.5f, 15), new Vector3(10, 1, 6), true).AddComponent<FillGap>();
 		Segment wall = WallRun(Seg<RecurringSegment>("WallRun", Shape.Straight, 0), RunOnWallTrigger.WallSide.RightSide);
 		return new[] { straight, sides, left, right, tee, jump, slide, vase, gap, wall };
 	}

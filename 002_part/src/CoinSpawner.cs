@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A group of coins placed at one height level; it gives its level to the coins under it.
+/// A group of coins placed at one height level; it gives its level to the coins under it and
+/// counts them among the coins spawned in the run (the continue price rests on that count).
 /// </summary>
 public class CoinSpawner : MonoBehaviour {
 
@@ -16,6 +17,7 @@ public class CoinSpawner : MonoBehaviour {
 	void Start () {
 		foreach (Coin coin in GetComponentsInChildren<Coin>()) {
 			coin.thisCoinLevel = level;
+			GameManager.Instance.CoinsSpawnedInLevel++;
 		}
 	}
 }

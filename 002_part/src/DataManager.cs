@@ -978,8 +978,10 @@ public class DataManager : MonoBehaviour
 
 	public void IncreaseAllPowerUp(int amount)
 	{
-		// The loop bound reads the backing array, so power-ups must already be loaded. Only types
-		// with a count of 0 are topped up, and existing levels are left alone.
+		// The loop bound reads the backing array, so this first read loads it (a gift can come at
+		// launch, before anything else has). Only types with a count of 0 are topped up, and
+		// existing levels are left alone.
+		TempPowerup = powerUpsDataArray;
 		for (var i = 0; i < _powerUpsDataArray.Length; i++)
 		{
 			PowerUpsData tempPowerData = GetPowerUpData((PowerUpTypes)i);

@@ -576,6 +576,8 @@ public sealed class GameManager : StateImplementor
         CheckIfPlayerGetGift();
         LoadingManager.instance.StartLoading();
         UpdateMultiplier();
+        // The character last chosen in the store, as saved.
+        DataManager.Instance.SwitchCharacter(DataManager.Instance.currentCharacter);
         Debug.Log("MenuIntialized:Time:" + Time.realtimeSinceStartup);
     }
 

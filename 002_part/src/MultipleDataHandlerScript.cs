@@ -21,10 +21,11 @@ public class MultipleDataHandlerScript : MonoBehaviour {
 		Show(price, priceValue.ToString());
 	}
 
+	/// <summary>A full bar is the last level: nothing is left to buy, and the price reads "FULL".</summary>
 	public void SetValue(float progressValue, int priceValue) {
 		if (progress != null)
 			progress.SetValue(progressValue);
-		Show(price, priceValue.ToString());
+		Show(price, progressValue >= 1f ? "FULL" : priceValue.ToString());
 	}
 
 	public void SetValue(string priceValue, string statusValue) {

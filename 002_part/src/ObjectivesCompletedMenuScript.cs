@@ -113,7 +113,8 @@ public class ObjectivesCompletedMenuScript : Menu
         for (int i = 0; i < answer.Length; i++)
         {
             // Assumes there are no more recent achievements than objective rows; rows past the
-            // recent count are hidden.
+            // recent count are hidden, so a row hidden after an earlier run is shown again here.
+            AllObjectives[i].gameObject.SetActiveRecursively(true);
             AllObjectives[i].SetValue(true, string.Empty, answer[i].Description);
 
         }

@@ -94,14 +94,14 @@ public class ObjectivesMenuScript : Menu
         for (int i = 0; i < answer.Length; i++)
         {
             // Unearned objectives whose name contains "SECRET MULTIPLIER" are hidden. A hidden row
-            // is never shown again in this method, so it stays hidden after being earned until
-            // reactivated elsewhere.
+            // is shown again once it has been earned.
             if (answer[i].Name.Contains("SECRET MULTIPLIER") && !answer[i].Earned)
             {
                 AllObjectives[i].gameObject.SetActiveRecursively(false);
             }
             else
             {
+                AllObjectives[i].gameObject.SetActiveRecursively(true);
                 AllObjectives[i].SetValue(answer[i].Earned, string.Empty, answer[i].Description);
             }
               

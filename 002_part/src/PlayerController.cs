@@ -389,6 +389,7 @@ public class PlayerController : MonoBehaviour
 
         player = GetComponent<Player>();
         MaxSpeedTemp = MaxSpeed;
+        Acceleration = acceleration;
         controller = GetComponent<CharacterController>();
 
         Init();
@@ -630,10 +631,10 @@ public class PlayerController : MonoBehaviour
             
             
             float laneCenterCoord = 0;
-            // segmentPos keeps only the segment centre's sideways component. An x of near zero
-            // means the sideways axis is z, so the lane offset is applied along z. With pathWidth
-            // 0.825, full tilt moves the target 0.825 from the centre.
-            if (Mathf.Abs(segmentPos.x) < 0.001f)
+            // segmentPos keeps only the segment centre's sideways component. A right vector with
+            // no x means the sideways axis is z, so the lane offset is applied along z. With
+            // pathWidth 0.825, full tilt moves the target 0.825 from the centre.
+            if (Mathf.Abs(transform.right.x) < 0.001f)
             {
                 laneCenterCoord = segmentPos.z + deviceTilt.x * pathWidth * transform.right.z;
             }

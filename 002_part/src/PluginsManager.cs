@@ -39,6 +39,9 @@ public static class PluginsManager
         FlurryAgent.StartSession(FlurryApiKey);
         Vungle.Init(VungleAppId);
         PocketPanda.Start(PocketPandaAppKey, SurveyReady_PocketPanda);
+        // Amazon devices keep their leaderboards in GameCircle, which answers once it has started.
+        if (IsAmazonDevice())
+            GameCircleBinding.InitializeGameCircle();
     }
     #endregion
 

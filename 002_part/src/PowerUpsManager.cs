@@ -82,8 +82,10 @@ public class PowerUpsManager : MonoBehaviour
 		{
 			case PowerUpTypes.TurboRun:
 				SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.GetTurbo);
-				// ActivateTurboSpeed also turns the effect on and starts the fire loop.
+				// ActivateTurboSpeed also turns the effect on and starts the fire loop. The run goes
+				// on by itself (auto-run) until GameManager.DisableAutoRun at the end.
 				GameManager.Instance.PlayerController.ActivateTurboSpeed(turboSpeed);
+				GameManager.Instance.RunInAutoMode = true;
 				GameManager.Instance.PlayerController.OnBoostStarted();
 				return;
 			case PowerUpTypes.CoinMagnet:
@@ -135,7 +137,7 @@ public class PowerUpsManager : MonoBehaviour
 				GameManager.Instance.PlayerController.DeactivateTurboSpeed(turboSpeed);
 				GameManager.Instance.PlayerController.OnBoostEnded();
 				SoundsManager.Instance.StopSound(SoundsManager.LevelSoundsEnum.FireSpeedLoop);
-				SegmentsGenerator.Instance.BroadcastMessage("TurboRunDeactivate", SendMessageOptions.DontRequireReceiver);
+				GameManager.Instance.SendMessage("DisableAutoRun");
 				break;
 			case PowerUpTypes.Invisibility:
 				SoundsManager.Instance.StopSound(SoundsManager.LevelSoundsEnum.ShadowLoop);

@@ -3,9 +3,9 @@ using UnityEngine;
 public class TurboRun : PowerUp
 {
     /// <summary>
-    /// Indexed by purchase count minus one, so a count of 0 would index -1.
+    /// Indexed by purchase count; counts 0 and 1 both give 250.
     /// </summary>
-    public int[] Duration = new int[]{250,300,400,500,600};    
+    public int[] Duration = new int[]{250,250,300,400,500,600};    
     public int SpeedBoost = 50;
     
 
@@ -20,7 +20,7 @@ public class TurboRun : PowerUp
         base.OnPickup(playerGO);
         
         // Integer division: with count 3, 400/50 gives 8 seconds; any remainder is dropped.
-        powerUpDuration = Duration[DataManager.Instance.GetPowerUpData(PowerUpTypes.TurboRun).purchaseCount-1]/SpeedBoost;
+        powerUpDuration = Duration[DataManager.Instance.GetPowerUpData(PowerUpTypes.TurboRun).purchaseCount]/SpeedBoost;
         
         GameManager.Instance.AddPowerupCount();
        

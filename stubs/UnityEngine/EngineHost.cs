@@ -54,6 +54,7 @@ namespace UnityEngine
 			Scene.Broadcast("Update");
 			Scheduler.Run();
 			Scene.Broadcast("LateUpdate");
+			GUI.Drawn.Clear();
 			Scene.Broadcast("OnGUI");
 			Scene.ProcessDestroys();
 			Input.EndFrame();

@@ -1,4 +1,6 @@
-// Part of the Unity engine stand-in: immediate-mode GUI, inert (nothing is drawn; buttons are never pressed).
+// Part of the Unity engine stand-in: immediate-mode GUI, inert (nothing is drawn). The texts of the GUI.Buttons
+// drawn in the last frame are kept in Drawn for the host, and a button is pressed only by the host: the next
+// GUI.Button drawn with the text in Pressed returns true, once.
 namespace UnityEngine
 {
 	public static class GUI
@@ -11,8 +13,17 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static void Box(Rect position, string text) { }
 		public static void Box(Rect position, string text, GUIStyle style) { }
-		public static bool Button(Rect position, string text) { return false; }
-		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+		public static readonly System.Collections.Generic.List<string> Drawn = new System.Collections.Generic.List<string>();
+		public static string Pressed;
+
+		public static bool Button(Rect position, string text)
+		{
+			Drawn.Add(text);
+			if (text != Pressed) return false;
+			Pressed = null;
+			return true;
+		}
+		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, text); }
 		public static string TextField(Rect position, string text) { return text; }
 		public static string TextField(Rect position, string text, int maxLength) { return text; }
 		public static string TextArea(Rect position, string text) { return text; }

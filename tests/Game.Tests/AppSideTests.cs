@@ -1,10 +1,9 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
-using Billing = com.plugins.inappbilling.InAppBillingBinding;
 
-// The app side: the menu manager switching and walking back, purchases credited only on the billing
-// plugin's success callback, and the ad rotation over the networks' cache states.
+// The app side: the menu manager switching and walking back, and the ad rotation over the networks' cache
+// states (purchases are tested through the scene, in MetaJobsTests).
 [Collection("Engine")]
 public class AppSideTests
 {
@@ -58,37 +57,6 @@ public class AppSideTests
 
 		mm.AfterDeathMenuShowLogic();
 		Assert.Equal(MenuStates.MainMenu, mm.currentMenuState);
-	}
-
-	[Fact]
-	public void PurchasesAreCreditedOnlyWhenTheStoreReportsThemPaid()
-	{
-		NewScene();
-		Billing.AnswerPaidForTests = false;
-		InAppBillingBinding.initialized = InAppBillingBinding.productRecived = false;
-		Named<StatsManager>("StatsManager");
-		Named<AchievementManager>("AchievementManager").Achievements = new Achievement[0];
-		Named<DataManager>("DataManager").StoreKitPackagesCoins = new[] { 100, 500, 1200, 3000 };
-		PluginsManager.SetAllKeys();
-		Named<InAppBillingManager>("InAppBillingManager");
-		EngineHost.RunFrames(3);
-		Assert.Equal("$0.99", DataManager.Instance.packagesPricesData[0].price);
-		Assert.False(PluginsManager.ninjaceleratePackageHasBeenGet);
-
-		DataManager.Instance.StoreKitPackagePurchase(2);
-		EngineHost.RunFrames(2);
-		Assert.Equal(0, StatsManager.Instance.TotalGoldCoins);
-
-		try
-		{
-			Billing.AnswerPaidForTests = true;
-			DataManager.Instance.StoreKitPackagePurchase(2);
-			EngineHost.RunFrames(2);
-		}
-		finally { Billing.AnswerPaidForTests = false; }
-		Assert.Equal(500, StatsManager.Instance.TotalGoldCoins);
-		Assert.Equal(500, AchievementManager.Instance.CoinsPurchased);
-		Assert.Equal(0, EngineHost.ExceptionCount);
 	}
 
 	[Fact]

@@ -1,7 +1,7 @@
 // Stand-ins for Amazon GameCircle's AGSClient, AGSLeaderboardsClient and LeaderboardScope (the Amazon
-// device service is not available here). Init is recorded, but the service never answers, so
-// IsServiceReady() stays false and the game's GameCircle calls stop at that check; the leaderboard calls
-// only log what they are asked.
+// device service is not available here). Like the service, it is ready from the frame after Init (until
+// then the game's GameCircle calls stop at IsServiceReady()); the leaderboard calls only log what they are
+// asked.
 using UnityEngine;
 
 public enum LeaderboardScope { GlobalAllTime, GlobalWeek, GlobalDay, FriendsAllTime }
@@ -10,12 +10,16 @@ public static class AGSClient
 {
 	public static void Init(bool usesLeaderboards, bool usesAchievements, bool usesWhispersync)
 	{
-		Debug.Log("AGSClient.Init(leaderboards: " + usesLeaderboards + ", achievements: " + usesAchievements + ", whispersync: " + usesWhispersync + "): no GameCircle service on this device");
+		Debug.Log("AGSClient.Init(leaderboards: " + usesLeaderboards + ", achievements: " + usesAchievements + ", whispersync: " + usesWhispersync + ")");
+		ready = false;
+		ServiceClock.After(0f, () => ready = true);
 	}
+
+	static bool ready;
 
 	public static bool IsServiceReady()
 	{
-		return false;
+		return ready;
 	}
 }
 
