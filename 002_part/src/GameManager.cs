@@ -1100,6 +1100,7 @@ public sealed class GameManager : StateImplementor
         {
             Invoke("ShowAdsOnAppOpen", 2f);
         }
+        PlayerPrefs.SetInt("FirstRun", 1);
     }
 
     private void CacheAllAds()

@@ -394,6 +394,13 @@ public class AdsJobTests : MetaJobsTest
 		Assert.Contains("PlayHaven: ShowContent(free_games_main)", Run("click MainMenu MoreCoinsClicked"));
 		Assert.Equal((int)AdsTypes.Chartboost, PlayerPrefs.GetInt("ChartboostNRevmob"));
 	}
+
+	[Fact]
+	public void TheAppOpenAdComesFromTheSecondLaunchOn()
+	{
+		Assert.DoesNotContain("ShowInterstitialsByPlacement", Output(() => Boot(true)));
+		Assert.Contains("ShowInterstitialsByPlacement", Output(Relaunch));
+	}
 }
 
 // The prompt counts days by the device's clock (DateTime.Now), not the simulated one: a save from earlier holds the
