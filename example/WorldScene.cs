@@ -2,7 +2,7 @@
 // the lanes 3 units apart), the start segment by the pagoda where the menu shows the player, the SegmentsGenerator
 // with its category and its power-up spawner, and the TutorialManager with the lessons as categories of tutorial
 // segments. A segment's origin is its entry, on the centre line; its exits are NextSegmentPoints. A turn has its
-// Pivot (the corner centre, with the PivotTrigger zone before it), a turn trigger per side and a DeathTrigger past
+// Pivot (the corner centre, with the PivotTrigger zone around it), a turn trigger per side and a DeathTrigger past
 // the corner, so that a missed turn runs into it. Obstacles, coins and power-ups are triggers; the floor is solid.
 using System.Collections.Generic;
 using UnityEngine;
@@ -146,13 +146,14 @@ static class WorldScene
 			props.doubleObjectPoints = new[] { Make.Child(go, "HouseLeft", new Vector3(-10, 0, 15), 90).transform, Make.Child(go, "HouseRight", new Vector3(10, 0, 15), -90).transform };
 			return segment;
 		}
-		// The corner is the last 10 units; the turn window runs from 20 units before its centre to 1 before it.
+		// The corner is the last 10 units; the turn window is centred on the corner's centre (where a runner who
+		// missed it comes back) and opens 15 units before it.
 		float corner = Length - 5f;
 		GameObject pivot = Make.Child(go, "Pivot", new Vector3(0, 0, corner));
 		BoxCollider window = pivot.AddComponent<BoxCollider>();
 		window.isTrigger = true;
-		window.center = new Vector3(0, 2, -7);
-		window.size = new Vector3(10, 4, 16);
+		window.center = new Vector3(0, 2, 0);
+		window.size = new Vector3(10, 4, 30);
 		pivot.AddComponent<PivotTrigger>();
 		segment.Pivot = pivot.transform;
 		segment.turnTriggers = new[] { Make.Child(go, "TurnTriggerLeft", new Vector3(-4, 0, corner)), Make.Child(go, "TurnTriggerRight", new Vector3(4, 0, corner)) };

@@ -24,6 +24,8 @@ public class FriendsMarkerManager : MonoBehaviour {
 	int followingindex=-1;
 	
 	float distanceAtDisplayMarker = 50;
+	
+	bool markerPlaced;
 
 	public System.Collections.ArrayList FriendsData{
 		get{
@@ -105,6 +107,42 @@ public class FriendsMarkerManager : MonoBehaviour {
 		
 		FollowingName =  (allFriendsData[followingindex] as FriendsMarkerData).friendName;
 		
+	}
+	
+	/// <summary>
+	/// During a run with the friends marker on in Options, follows the friends from the nearest: the
+	/// marker shows once the player is within distanceAtDisplayMarker of the friend followed, and
+	/// passing the friend names them on the HUD and moves on to the next, up to the last.
+	/// </summary>
+	void Update(){
+		
+		if(GameManager.Instance.currentState == null || GameManager.Instance.currentState.Name != "playingGame" || !DataManager.Instance.isFriendMarkerOn || allFriendsData.Count == 0){
+			followingindex = -1;
+			return;
+		}
+		
+		float travelled = GameManager.Instance.PlayerController.DistanceTravelled;
+		
+		if(followingindex < 0){
+			FindNextFollowingDistance();
+			markerPlaced = false;
+		}
+		
+		if(!markerPlaced && followingDistance - travelled <= distanceAtDisplayMarker){
+			ActivateMarker();
+			markerPlaced = true;
+		}
+		
+		if(travelled > followingDistance){
+			MenuManager.Instance.hudRef.ShowFriendMakerTitle(FollowingName);
+			if(followingindex < allFriendsData.Count - 1){
+				FindNextFollowingDistance();
+				markerPlaced = false;
+			}else{
+				// No friend is left to pass in this run.
+				followingDistance = float.MaxValue;
+			}
+		}
 	}
 	
 	void ActivateMarker(){

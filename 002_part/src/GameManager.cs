@@ -765,9 +765,9 @@ public sealed class GameManager : StateImplementor
         StatsManager.Instance.UpdateMostCoinsPicked(coinsCollected);
         StatsManager.Instance.SaveStatsToPlayerPrefs();
 
+        DataManager.Instance.totalGamesPlayed++;
         AchievementManager.Instance.UpdateAchievements();
 
-        DataManager.Instance.totalGamesPlayed++;
         Reset();
 
         int deathCounter = DataManager.Instance.DeathCounter;

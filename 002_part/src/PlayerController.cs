@@ -713,7 +713,7 @@ public class PlayerController : MonoBehaviour
                 // A pending turn fires only once the player has passed turnCenter in the direction
                 // of travel, on whichever world axis they are running along. Until then the normal
                 // move continues.
-                if (Mathf.Abs(segmentPos.x) < 0.001f)
+                if (Mathf.Abs(transform.right.x) < 0.001f)
                 {
                     if ((transform.forward.x >= 0.0f && transform.position.x > turnCenter.x) || (transform.forward.x < 0.0f && transform.position.x < turnCenter.x))
                     {

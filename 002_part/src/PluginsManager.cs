@@ -222,6 +222,8 @@ public static class PluginsManager
 
     public static void Chartboost_ShowInterstitial(AdPlacements placement)
     {
+        if (DataManager.Instance.isAdDisabled)
+            return;
         Chartboost.CBBinding.showInterstitial(placement.ToString());
         // A shown interstitial is used up and has to be cached again.
         GetAdNetwork(AdsTypes.Chartboost).adPlacementState[placement] = AdsStates.NotCached;
@@ -243,6 +245,8 @@ public static class PluginsManager
 
     public static void PlayHaven_ShowAd(AdPlacements placement)
     {
+        if (DataManager.Instance.isAdDisabled)
+            return;
         PlayHaven.ShowContent(placement.ToString());
         GetAdNetwork(AdsTypes.PlayHeaven).adPlacementState[placement] = AdsStates.NotCached;
     }

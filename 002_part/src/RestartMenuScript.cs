@@ -159,6 +159,11 @@ public class RestartMenuScript : Menu {
 			CanPurchaseLable.gameObject.SetActiveRecursively(false);
 			CanPurchaseObject.gameObject.SetActiveRecursively(false);
 		}
+		else
+		{
+			CanPurchaseLable.gameObject.SetActiveRecursively(true);
+			CanPurchaseObject.gameObject.SetActiveRecursively(true);
+		}
 		
 		if(Application.platform == RuntimePlatform.IPhonePlayer)
 		{

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// A piece of track. A turning piece has a Pivot (the corner centre) and a PivotTrigger; while the
 /// player is in the pivot zone and has chosen an allowed direction, the piece activates the turn
-/// trigger for that direction, picks the matching exit and turns the player at the pivot.
+/// trigger for that direction, which picks the matching exit and sets the player's turn at the pivot.
 /// </summary>
 public class Segment : MonoBehaviour
 {
@@ -40,7 +40,6 @@ public class Segment : MonoBehaviour
 	public SegmentNode SegmentNode;
 
 	private bool turnTriggerActivated = false;
-	private bool turnTaken = false;
 
 	protected virtual void Start()
 	{
@@ -57,24 +56,6 @@ public class Segment : MonoBehaviour
 
 	protected virtual void Update()
 	{
-		if (isInPivotTrigger && !turnTriggerActivated)
-		{
-			ActiveTurnTrigger();
-		}
-
-		// Once a direction is taken, the player turns on reaching the pivot: it is put on the
-		// pivot, faces the new way and keeps its lane on the new path.
-		if (turnTriggerActivated && !turnTaken)
-		{
-			PlayerController player = GameManager.Instance.PlayerController;
-			if (Vector3.Dot(player.transform.position - Pivot.position, player.transform.forward) >= 0f)
-			{
-				turnTaken = true;
-				GameManager.Instance.SendMessageToPlayer("UpdateSegmentInfo", Pivot.position);
-				player.ActivateTurn1(Pivot.position);
-				player.Turn(player.deviceTilt.x);
-			}
-		}
 	}
 
 	/// <summary>
@@ -91,7 +72,7 @@ public class Segment : MonoBehaviour
 
 	/// <summary>
 	/// Activates the turn trigger of the direction the player chose, if this piece allows it,
-	/// and chooses the exit on that side; the player then turns at the pivot (see Update).
+	/// and chooses the exit on that side; the player turns once past the pivot (PlayerController.FixedUpdate).
 	/// </summary>
 	public void ActiveTurnTrigger()
 	{
@@ -114,6 +95,8 @@ public class Segment : MonoBehaviour
 		{
 			SegmentsGenerator.Instance.ChoosePath(index);
 		}
+		GameManager.Instance.SendMessageToPlayer("UpdateSegmentInfo", Pivot.position);
+		GameManager.Instance.PlayerController.ActivateTurn1(Pivot.position);
 	}
 
 	/// <summary>

@@ -85,12 +85,19 @@ public class SegmentsGenerator : MonoBehaviour
 
 	void Start()
 	{
-		InitCategories();
+		if (current == null)
+			InitCategories();
 	}
 
+	/// <summary>
+	/// Takes the current category; on a laid track, the segments ahead of the player are dropped,
+	/// so that the generation lays the track on from these categories.
+	/// </summary>
 	public void InitCategories()
 	{
 		currentPlayerCategory = segmentCategories[CurrentCategoryIndex];
+		if (current != null)
+			KeepOnly(current, null);
 	}
 
 	/// <summary>

@@ -2,8 +2,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The app side: the menu manager switching and walking back, and the ad rotation over the networks' cache
-// states (purchases are tested through the scene, in MetaJobsTests).
+// The app side: the menu manager switching and walking back (purchases and ads are tested through the scene, in
+// MetaJobsTests).
 [Collection("Engine")]
 public class AppSideTests
 {
@@ -57,35 +57,5 @@ public class AppSideTests
 
 		mm.AfterDeathMenuShowLogic();
 		Assert.Equal(MenuStates.MainMenu, mm.currentMenuState);
-	}
-
-	[Fact]
-	public void AdsRotateOverTheNetworksCacheStates()
-	{
-		NewScene();
-		Named<StatsManager>("StatsManager");
-		GameManager gm = Named<GameManager>("GameManager");
-		gm.enabled = false;
-		AdNetworks chartboost = PluginsManager.GetAdNetwork(AdsTypes.Chartboost);
-		AdNetworks playHaven = PluginsManager.GetAdNetwork(AdsTypes.PlayHeaven);
-		Assert.Equal(AdsStates.NotCached, chartboost.adPlacementState[AdPlacements.game_over]);
-
-		gm.ShowInterstitialsByPlacement(AdPlacements.game_over);   // the first call only picks a network
-		Assert.True(PlayerPrefs.HasKey("ChartboostNRevmob"));
-		gm.ShowInterstitialsByPlacement(AdPlacements.game_over);   // nothing cached: every network is asked
-		Assert.Equal(AdsStates.SendForCach, chartboost.adPlacementState[AdPlacements.game_over]);
-		Assert.Equal(AdsStates.SendForCach, playHaven.adPlacementState[AdPlacements.game_over]);
-		EngineHost.RunFrames(2);
-		Assert.Equal(AdsStates.Cached, playHaven.adPlacementState[AdPlacements.game_over]);
-
-		PlayerPrefs.SetInt("ChartboostNRevmob", (int)AdsTypes.Chartboost);
-		gm.ShowInterstitialsByPlacement(AdPlacements.game_over);   // polled as cached and shown
-		Assert.Equal(AdsStates.NotCached, chartboost.adPlacementState[AdPlacements.game_over]);
-		Assert.True(PluginsManager.chartboostWasShown);
-		Assert.Equal((int)AdsTypes.Revmob, PlayerPrefs.GetInt("ChartboostNRevmob"));
-
-		gm.ShowInterstitialsByPlacement(AdPlacements.game_over);   // Revmob has none: PlayHaven's is shown
-		Assert.Equal(AdsStates.NotCached, playHaven.adPlacementState[AdPlacements.game_over]);
-		Assert.Equal((int)AdsTypes.Chartboost, PlayerPrefs.GetInt("ChartboostNRevmob"));
 	}
 }

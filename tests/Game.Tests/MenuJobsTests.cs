@@ -123,6 +123,8 @@ public class TutorialTests : MenuJobTest
 		Assert.False(GameManager.Instance.RunInAutoMode);
 		Assert.Equal("playingGame", State);
 		Assert.True(Value("distance") > 30);
+		// The lesson pieces laid ahead are gone: the track goes on from the village's segments.
+		Assert.Empty(Object.FindObjectsOfType(typeof(TutorialSegment)));
 		Assert.Equal(0, EngineHost.ExceptionCount);
 	}
 

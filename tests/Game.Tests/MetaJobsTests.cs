@@ -133,11 +133,15 @@ public class StoreJobTests : MetaJobsTest
 	[Fact]
 	public void TheResultsMenuCountsTheStoreItemsNowAffordable()
 	{
-		PlayerPrefs.SetInt("totalCoins", 300);
 		PlayerPrefs.SetInt("powerUps" + (int)PowerUpTypes.CoinsValue + "PurchasedCount", 5);
 		PlayARun();
-		// The four power-ups below the maximum at 250 each; the consumables cost more, Ressurection is not sold.
-		Assert.Contains("CanPurchaseLabel: 4", Run("labels RestartMenu"));
+		Assert.DoesNotContain("CanPurchaseLabel", Run("labels RestartMenu"));
+		// The 500 coins of the Facebook like, from the store's more-coins menu, and back to the results.
+		Run("click RestartMenu StoreClicked", "click StoreMenu GetMoreCoinsClicked", "wait 2", "click MoreCoinsMenu FacebookPackageClicked",
+			"click MoreCoinsMenu FacebookPackageClicked", "click MoreCoinsMenu BackBtnClicked", "click StoreMenu BackBtnClicked");
+		Assert.Equal(MenuStates.RestartMenu, MenuManager.Instance.currentMenuState);
+		// The four power-ups below the maximum at 250 each and the 500-coin boost; Ressurection is not sold.
+		Assert.Contains("CanPurchaseLabel: 5", Run("labels RestartMenu"));
 	}
 }
 
@@ -241,7 +245,7 @@ public class ObjectivesJobTests : MetaJobsTest
 	[Fact]
 	public void ARunEarnsAnObjectiveThatRaisesTheMultiplierAndIsListedAfterTheRun()
 	{
-		PlayerPrefs.SetInt("TotalGamesPlayedKey", 10);
+		PlayerPrefs.SetInt("TotalGamesPlayedKey", 9);
 		PlayARun();
 		Assert.Equal(MenuStates.ObjectivesCompletedMenu, MenuManager.Instance.currentMenuState);
 		string completed = Run("labels ObjectivesCompletedMenu");
@@ -393,6 +397,17 @@ public class AdsJobTests : MetaJobsTest
 		Assert.True(com.plugins.amazonads.AmazonAdsBinding.BannerShown && Shown("FreeAppsBtn"));
 		Assert.Contains("PlayHaven: ShowContent(free_games_main)", Run("click MainMenu MoreCoinsClicked"));
 		Assert.Equal((int)AdsTypes.Chartboost, PlayerPrefs.GetInt("ChartboostNRevmob"));
+	}
+
+	[Fact]
+	public void NoInterstitialShowsOnceTheAdsAreRemoved()
+	{
+		PlayerPrefs.SetInt("isAdDisabled", 1);
+		PlayerPrefs.SetInt("ChartboostNRevmob", (int)AdsTypes.Chartboost);
+		PlayARun();
+		string log = Run("click RestartMenu FreeGamesClicked");
+		Assert.Contains("GoingToShowAd:Chartboost", log);
+		Assert.DoesNotContain("showInterstitial", log);
 	}
 
 	[Fact]

@@ -174,14 +174,18 @@ public class SteeringTests : RunJobTest
 		Do("tilt -0.06");
 		Play(Never, 1.2f, false);
 		Assert.Equal(-0.3f * GameScene.PathWidth, Lane(), 1);
-		Do("tilt 0");
 
+		// Swiped as the window opens, the turn is made at the corner's centre, and the runner keeps its lane.
 		Assert.True(Play(() => Controller.allowTurnInput, 15f, false));
 		Segment corner = SegmentsGenerator.Instance.CurrentSegment;
 		Vector3 facing = Controller.transform.forward;
 		Do(corner.turnDirection == Segment.TurnDirections.Left ? "swipe left" : "swipe right");
 		Assert.True(Play(() => Vector3.Dot(facing, Controller.transform.forward) < 0.1f, 2f, false));
 		Assert.Equal(corner.turnDirection == Segment.TurnDirections.Left ? 1f : -1f, Vector3.Cross(Controller.transform.forward, facing).y, 3);
+		Assert.Equal(0.3f * GameScene.PathWidth, Mathf.Abs(Vector3.Dot(Controller.transform.position - corner.Pivot.position, facing)), 1);
+		Play(Never, 0.5f, false);
+		Assert.Equal(-0.3f * GameScene.PathWidth, Lane(), 1);
+		Do("tilt 0");
 
 		// No swipe at the next corner: the runner goes over the edge.
 		Assert.True(Play(() => Controller.allowTurnInput, 15f, false));
@@ -198,8 +202,29 @@ public class SteeringTests : RunJobTest
 		Assert.True(Play(() => Controller.allowTurnInput && SegmentsGenerator.Instance.CurrentSegment.turnDirection != Segment.TurnDirections.LeftOrRight, 20f));
 		Vector3 facing = Controller.transform.forward;
 		Do(SegmentsGenerator.Instance.CurrentSegment.turnDirection == Segment.TurnDirections.Left ? "swipe right" : "swipe left");
+		// The corner takes the first swipe only: one the right way after it comes too late.
+		Play(Never, 0.1f, false);
+		Do(SegmentsGenerator.Instance.CurrentSegment.turnDirection == Segment.TurnDirections.Left ? "swipe left" : "swipe right");
 		Assert.True(Play(() => Pose == "Falling", 3f, false));
 		Assert.True(Vector3.Dot(facing, Controller.transform.forward) > 0.999f);
+	}
+}
+
+[Collection("Engine")]
+public class FriendsMarkerTests : RunJobTest
+{
+	[Fact]
+	public void TheMarkerShowsAheadOfTheNextFriendAndPassingNamesThem()
+	{
+		PlayerPrefs.SetInt("TEST_FRIENDMARKER_DISTANCE", 70);
+		StartRun();
+		Assert.True(Play(() => GameObject.Find("FriendMarker(Clone)") != null, 10f));
+		Assert.InRange(Controller.DistanceTravelled, 20f, 21f);
+		Assert.Equal(50f, Vector3.Distance(GameObject.Find("FriendMarker(Clone)").transform.position, Controller.PlayerCenterPos), 0);
+		UILabel title = Hud.HighScoreObject.GetComponent<UILabel>();
+		Assert.True(Play(() => title.text == "You passed\nSizzleFriend!", 10f));
+		Assert.InRange(Controller.DistanceTravelled, 70f, 71f);
+		NoErrors();
 	}
 }
 
