@@ -16,6 +16,9 @@ public static class GameScene
 	public static void Build()
 	{
 		EngineHost.Reset();
+		// The device the game runs on, where DEVICE_MAKER and DEVICE_MODEL name one.
+		DeviceInfo.ManufacturerName = Environment.GetEnvironmentVariable("DEVICE_MAKER") ?? DeviceInfo.ManufacturerName;
+		com.plugins.datasaver.DataSaverBinding.Model = Environment.GetEnvironmentVariable("DEVICE_MODEL") ?? com.plugins.datasaver.DataSaverBinding.Model;
 		// "GameScene" is loaded additively behind the menu; its objects are the ones built here already.
 		Application.onLoadLevelAdditive = level => { };
 
@@ -66,12 +69,12 @@ public static class GameScene
 		MenuScene.Build();
 		CutSceneCameraScript.instance.mainMenu = GameObject.Find("MainMenu");
 
-		// The debug overlay and the frame counter as this release build carries them: the overlay is switched off
-		// in the inspector, and the counter shows only on a tester's device (the "Testing" setting).
+		// The debug overlay and the frame counter: the overlay is switched off in the inspector unless DEBUG_OVERLAY
+		// is 1, and the counter shows only on a tester's device (the "Testing" setting).
 		GameObject debug = Make.Root("DebugTools");
 		debug.AddComponent<GUIText>();
 		debug.AddComponent<HUDFPS>().fpsLable = Make.Child(debug, "FpsLabel", Vector3.zero).AddComponent<UILabel>();
-		debug.AddComponent<LDT>();
+		debug.AddComponent<LDT>().isTestScreenEnabled = Environment.GetEnvironmentVariable("DEBUG_OVERLAY") == "1";
 		Make.Live(debug);
 	}
 

@@ -1,9 +1,11 @@
-// The host's input: runs a script of commands, one a line, against the scene (see CONTRACT.md, "The example host").
+// The host's input: runs a script of commands, one a line, against the scene (the README lists them).
 //   wait S | swipe left|right|up|down | tap N | tilt X | click <object> <handler> [argument] | drag <object> V | pause | resume
-//   key <key> down|up | state | labels <object> | gui [button]    (blank lines and lines starting with '#' are skipped)
+//   notification | dialog N | network on|off | key <key> down|up | state | labels <object> | gui [button]
+//   (blank lines and lines starting with '#' are skipped)
 using System;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 public static class ScriptRunner
@@ -49,11 +51,25 @@ public static class ScriptRunner
 				GameObject.Find(word[1]).GetComponent<UIProgressBar>().value = Number(word[2]);
 				break;
 			case "pause":
-				// The app goes to the background: Unity sends OnApplicationPause(true) to every script.
+				// The app goes to the background: Unity sends OnApplicationPause(true) to every script. It comes back
+				// from a notification only if the player taps one again (notification).
+				LocalNotifications.LaunchedFromNotification = false;
 				EngineHost.SendApplicationPause(true);
 				break;
 			case "resume":
 				EngineHost.SendApplicationPause(false);
+				break;
+			case "notification":
+				// The player opens the app from a local notification: given before the first wait, the launch; before
+				// resume, the return to the app.
+				LocalNotifications.LaunchedFromNotification = true;
+				break;
+			case "dialog":
+				// The button (0 the first, 1 the second) the player taps on the native dialogs from now on.
+				NativeDialogs.ChosenButton = int.Parse(word[1]);
+				break;
+			case "network":
+				Application.internetReachability = word[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaCarrierDataNetwork;
 				break;
 			case "key":
 				Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true), word[2] == "down");
@@ -84,13 +100,22 @@ public static class ScriptRunner
 		}
 	}
 
-	/// <summary>NGUI sends the button's handler name to its target; the argument goes as an int when it is one.</summary>
+	/// <summary>
+	/// NGUI sends the button's handler name to its target; the argument goes as an int when it is one. A player presses
+	/// only the buttons of the menu shown or of the popup showing (a switch on them included): their handlers are the
+	/// menus' private methods named ...Clicked, or a switch's OnClick. The services' callbacks are not buttons.
+	/// </summary>
 	static void Click(string[] word)
 	{
 		GameObject target = GameObject.Find(word[1]);
 		if (target == null)
 		{
 			Console.WriteLine("click: no active object named " + word[1]);
+			return;
+		}
+		if (!Shown(target.transform) || !Button(target, word[2]))
+		{
+			Console.WriteLine("click: no button " + word[2] + " on a menu shown (" + word[1] + ")");
 			return;
 		}
 		int number;
@@ -100,6 +125,29 @@ public static class ScriptRunner
 			target.SendMessage(word[2], number);
 		else
 			target.SendMessage(word[2], word[3]);
+	}
+
+	static bool Shown(Transform target)
+	{
+		MenuManager menus = MenuManager.Instance;
+		for (; target != null; target = target.parent)
+			if ((menus.CurrentMenu != null && target == menus.CurrentMenu.transform) || (menus.popupRef.isPopupShowing && target == menus.popupRef.transform))
+				return true;
+		return false;
+	}
+
+	static bool Button(GameObject target, string handler)
+	{
+		if (!handler.EndsWith("Clicked") && handler != "OnClick")
+			return false;
+		foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
+			for (Type type = script.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+			{
+				MethodInfo method = type.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (method != null && method.IsPrivate)
+					return true;
+			}
+		return false;
 	}
 
 	/// <summary>

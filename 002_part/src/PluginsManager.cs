@@ -406,11 +406,15 @@ public static class PluginsManager
     }
 
     /// <summary>
-    /// This is the release build.
+    /// A QA build is chosen when building (the QA_BUILD symbol); otherwise this is the release build.
     /// </summary>
     public static bool IsQABuild()
     {
+#if QA_BUILD
+        return true;
+#else
         return false;
+#endif
     }
     #endregion
 

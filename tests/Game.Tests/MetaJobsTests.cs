@@ -175,14 +175,22 @@ public class MoreCoinsJobTests : MetaJobsTest
 	}
 
 	[Fact]
+	public void AServiceCallbackIsNoButtonToPress()
+	{
+		OpenMoreCoins();
+		string log = Run("click InAppBillingManager PurchaseProductSuccessfull coins", "click MoreCoinsMenu VideoCompleted_Vungle",
+			"click MoreCoinsMenu SurveyCompleted_PocketPanda", "wait 1");
+		Assert.Equal(3, log.Split("click: no button").Length - 1);
+		Assert.Equal(0, StatsManager.Instance.TotalGoldCoins);
+	}
+
+	[Fact]
 	public void TheFacebookAndTwitterRewardsArePaidOnceAndNeedTheInternet()
 	{
 		OpenMoreCoins();
-		Application.internetReachability = NetworkReachability.NotReachable;
-		Run("click MoreCoinsMenu FacebookPackageClicked");
+		Run("network off", "click MoreCoinsMenu FacebookPackageClicked");
 		Assert.Contains("Not Connected To Internet", Run("labels PopUpMenu"));
-		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		Assert.Contains("Facebook: open page to like", Run("click PopUpMenu OkBtnClicked", "click MoreCoinsMenu FacebookPackageClicked"));
+		Assert.Contains("Facebook: open page to like", Run("network on", "click PopUpMenu OkBtnClicked", "click MoreCoinsMenu FacebookPackageClicked"));
 		Assert.Contains("Twitter: compose", Run("click MoreCoinsMenu TweetPackageClicked"));
 		Run("click MoreCoinsMenu FacebookPackageClicked", "click MoreCoinsMenu TweetPackageClicked");
 		Assert.Equal(500 + 500, StatsManager.Instance.TotalGoldCoins);
@@ -446,12 +454,8 @@ public class RatingPromptJobTests : MetaJobsTest
 		PlayerPrefs.SetInt("FirstReviewWasCanceled", 1);
 		Boot(true);
 		Assert.Contains("Dialog: Free Coins", Run("click MainMenu OptionsClicked", "click OptionsMenu BackBtnClicked"));
-		try
-		{
-			NativeDialogs.ButtonForTests = 1;
-			Run("wait 1.1");
-		}
-		finally { NativeDialogs.ButtonForTests = 0; }
+		try { Run("dialog 1", "wait 1.1"); }
+		finally { Run("dialog 0"); }
 		Assert.Equal(500, StatsManager.Instance.TotalGoldCoins);
 		Relaunch();
 		Assert.DoesNotContain("Dialog", Run("click MainMenu OptionsClicked", "click OptionsMenu BackBtnClicked"));
@@ -463,9 +467,9 @@ public class NotificationJobTests : MetaJobsTest
 {
 	static void LaunchFromANotification()
 	{
-		LocalNotifications.LaunchedFromNotificationForTests = true;
+		LocalNotifications.LaunchedFromNotification = true;
 		try { Relaunch(); }
-		finally { LocalNotifications.LaunchedFromNotificationForTests = false; }
+		finally { LocalNotifications.LaunchedFromNotification = false; }
 	}
 
 	[Fact]

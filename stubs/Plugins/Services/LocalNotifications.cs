@@ -1,6 +1,6 @@
 // Stand-in for the local notifications plugin (no device notification centre here): scheduled
-// notifications are kept and logged; this app was started normally, not from a notification, unless a
-// test's own call sets LaunchedFromNotificationForTests.
+// notifications are kept and logged; this app was started normally, not from a notification, unless the
+// host's input sets LaunchedFromNotification (the player opened the app from one).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,8 +8,8 @@ public static class LocalNotifications
 {
 	public static readonly List<string> Scheduled = new List<string>();
 
-	/// <summary>Only a test sets this; then the app reports a launch from a notification.</summary>
-	public static bool LaunchedFromNotificationForTests = false;
+	/// <summary>Set while the app is opened, or brought back, from a notification.</summary>
+	public static bool LaunchedFromNotification = false;
 
 	public static void ScheduleRepeating(int id, int dayOrHourOffset, string message)
 	{
@@ -19,6 +19,6 @@ public static class LocalNotifications
 
 	public static bool WasLaunchedFromNotification()
 	{
-		return LaunchedFromNotificationForTests;
+		return LaunchedFromNotification;
 	}
 }
