@@ -645,7 +645,9 @@ public class DeathTests : RunJobTest
 		Assert.Equal(corner.Pivot.position.x, Controller.transform.position.x, 1);
 		Assert.Equal(corner.Pivot.position.z, Controller.transform.position.z, 1);
 		Assert.True(Vector3.Dot(corner.NextSegmentPoints[0].forward, Controller.transform.forward) > 0.999f);
-		Play(Never, 2f);
+		Play(Never, 0.5f);
+		Assert.Equal(0f, Vector3.Dot(Controller.transform.position - corner.Pivot.position, Controller.transform.right), 1);
+		Play(Never, 1.5f);
 		Assert.Equal("playingGame", State);
 		Assert.Equal(0, DataManager.Instance.DeathCounter);
 	}
