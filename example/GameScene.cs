@@ -27,7 +27,6 @@ public static class GameScene
 		BuildDataManager();
 		GameObject gm = Make.Root("GameManager");
 		GameManager game = gm.AddComponent<GameManager>();
-		game.DataForAchievementsProgress = new AchievementsData();
 		game.MaxCharacters = 2;
 		game.scorePerDistanceMeter = game.scorePerCoinCollected = game.scorePerPowerUp = 1;
 		Make.Live(gm);

@@ -81,7 +81,6 @@ public static class MenuScene
 		FlyingCoinGeneratorScript coins = Add<FlyingCoinGeneratorScript>(go, "FlyingCoins");
 		coins.flyingCoinPrefab = EngineHost.NewPrefab("FlyingCoin");
 		coins.flyingCoinPrefab.AddComponent<UISprite>();
-		coins.flyingCoinPrefab.AddComponent<TranslatePositionScript>().speed = new Vector3(0f, 200f, 0f);
 		coins.levelHeight = 30f;
 		coins.lifeTime = 1f;
 		hud.flyingCoinsObj = coins;
@@ -164,7 +163,7 @@ public static class MenuScene
 		menu.AllMenuButtons = Buttons(go, "StoreBackBtn", "GetMoreCoinsBtn");
 		menu.scrollMenu = Add<UIScrollView>(go, "StoreScroll");
 		GameObject list = Child(menu.scrollMenu.gameObject, "StoreGrid");
-		list.AddComponent<UIGrid>().arrangement = UIGrid.Arrangement.Vertical;
+		list.AddComponent<UIGrid>();
 
 		// Utilities show their count and price; power-ups their level bar, price and the level's text.
 		menu.Resurrection = Row(list, "Resurrection", "count", "price");
@@ -204,7 +203,6 @@ public static class MenuScene
 		menu.AllMenuButtons = Buttons(go, "MoreCoinsBackBtn", "RestorePurchaseBtn");
 		menu.moreMenuScroll = Add<UIScrollView>(go, "MoreCoinsScroll");
 		menu.moreScrollUIGrid = Add<UIGrid>(menu.moreMenuScroll.gameObject, "PackagesGrid");
-		menu.moreScrollUIGrid.arrangement = UIGrid.Arrangement.Vertical;
 		// One pack a label (MoreCoinsMenu CoinsPackage1Clicked..CoinsPackage4Clicked); the pack is the label's parent.
 		menu.PackagesPriceLable = new UILabel[4];
 		for (int i = 0; i < menu.PackagesPriceLable.Length; i++)
@@ -446,10 +444,7 @@ public static class MenuScene
 
 	static UIGrid ObjectiveGrid(UIScrollView scroll, string name)
 	{
-		UIGrid grid = Add<UIGrid>(scroll.gameObject, name);
-		grid.arrangement = UIGrid.Arrangement.Vertical;
-		grid.cellHeight = 80f;
-		return grid;
+		return Add<UIGrid>(scroll.gameObject, name);
 	}
 
 	/// <summary>An objective row: a tick when earned, a blank box when not, its title and text; dragging it scrolls the list.</summary>

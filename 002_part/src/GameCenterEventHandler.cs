@@ -9,8 +9,6 @@ public class GameCenterEventHandler : MonoBehaviour
     public static GameCenterEventHandler Instance;
 
     public bool isGCPlayerAuthenticated = false;
-    private string playerName = string.Empty;
-    private GameServices.LeaderboardScore[] loadedScores;
 
     void Awake()
     {
@@ -25,7 +23,6 @@ public class GameCenterEventHandler : MonoBehaviour
     void PlayerAuthenticated(bool authenticated, string name)
     {
         isGCPlayerAuthenticated = authenticated;
-        playerName = name;
         Debug.Log("GameCenterEventHandler::PlayerAuthenticated:" + authenticated + ":" + name);
     }
 
@@ -39,7 +36,6 @@ public class GameCenterEventHandler : MonoBehaviour
 
     void ScoresLoaded(GameServices.LeaderboardScore[] scores)
     {
-        loadedScores = scores;
         Debug.Log("GameCenterEventHandler::ScoresLoaded:" + scores.Length);
     }
 }

@@ -653,14 +653,11 @@ public class Player : StateImplementor
 	#region Input
 	private void FingerGestures_OnSwipe(Vector2 startPos, FingerGestures.SwipeDirection direction, float velocity)
 	{
-		// A player destroyed without OnDestroy (a scene reset) lets go of the events here.
-		if (this == null) { OnDestroy(); return; }
 		controller.HandleInput(direction);
 	}
 
 	private void FingerGestures_OnTap(Vector2 fingerPos, int tapCount)
 	{
-		if (this == null) { OnDestroy(); return; }
 		if (tapCount != 1)
 			return;
 		SingleTapTime = Time.time;

@@ -1,13 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the object by speed (units per second, in its own axes) every frame.
+/// A script the HUD looks up on its achievement message (HUDMenuScript.test); no member of it is used.
 /// </summary>
 public class TranslatePositionScript : MonoBehaviour {
-
-	public Vector3 speed;
-
-	void Update () {
-		transform.Translate(speed * Time.deltaTime);
-	}
 }

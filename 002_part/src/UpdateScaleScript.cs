@@ -1,14 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps the object's scale equal to the source's scale.
+/// A script DependentScaleScript refers to; no member of it is used.
 /// </summary>
 public class UpdateScaleScript : MonoBehaviour {
-
-	public Transform source;
-
-	void Update () {
-		if (source != null)
-			transform.localScale = source.localScale;
-	}
 }

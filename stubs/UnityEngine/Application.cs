@@ -9,7 +9,6 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaCarrierDataNetwork;
 		public static int targetFrameRate { get; set; } = -1;
 		public static bool isPlaying { get { return true; } }
-		public static string loadedLevelName { get; set; } = "";
 
 		// Host: builds the contents of an additively loaded scene, called when the load completes (next frame).
 		public static Action<string> onLoadLevelAdditive;
@@ -18,8 +17,6 @@ namespace UnityEngine
 		{
 			return new AsyncOperation(() => { if (onLoadLevelAdditive != null) onLoadLevelAdditive(levelName); });
 		}
-		public static void LoadLevel(string name) { Debug.Log("Application.LoadLevel(" + name + ") is not supported by the stand-in"); }
-		public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 		public static void Quit() { Debug.Log("Application.Quit"); }
 	}
 }

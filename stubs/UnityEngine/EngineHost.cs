@@ -1,13 +1,13 @@
 // Part of the Unity engine stand-in: EngineHost, the frame loop a host drives, and the scene registry behind it.
 //
-// A host calls EngineHost.Reset(), builds the scene with new GameObject(..) and AddComponent (Awake and OnEnable run
-// inside the call, Start before the object's first Update), then drives it with Frame() / RunFrames(n) / RunSeconds(s),
-// 0.02 s of simulated time a frame.
-// Prefabs: Unity prefabs are assets, not scene objects. EngineHost.NewPrefab(name) makes one (or MarkAsPrefab(go)
-// turns a built hierarchy into one; objects parented under a prefab become part of it). Add components after the
-// object is a prefab, so that no Awake runs. A prefab is left out of Find, FindObjectOfType, FindWithTag, updates,
-// physics and messages, and gets no Awake/Start/Update. Object.Instantiate(prefab, ...) makes an ordinary scene copy:
-// its root is active, its children keep the prefab's activeSelf, and Awake/OnEnable run inside Instantiate.
+// A host calls EngineHost.Reset() (the scene there was is unloaded: OnDisable and OnDestroy), builds the scene with
+// new GameObject(..) and AddComponent (Awake and OnEnable run inside the call, Start before the object's first
+// Update), then drives it with Frame() / RunFrames(n) / RunSeconds(s), 0.02 s of simulated time a frame.
+// Prefabs: Unity prefabs are assets, not scene objects. EngineHost.NewPrefab(name) makes one (objects parented
+// under a prefab become part of it). Add components after the object is a prefab, so that no Awake runs. A prefab
+// is left out of Find, FindObjectOfType, FindWithTag, updates, physics and messages, and gets no Awake/Start/Update.
+// Object.Instantiate(prefab, ...) makes an ordinary scene copy: its root is active, its children keep the prefab's
+// activeSelf, and Awake/OnEnable run inside Instantiate.
 // A game callback that throws is logged with Debug.LogError, as Unity does, and the frame goes on; ExceptionCount and
 // LastException let a host or a test notice.
 using System;
@@ -24,6 +24,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// The scene there was is unloaded, as Unity does: its behaviours get OnDisable and OnDestroy.
+			Scene.Finish(Scene.behaviours.ToArray());
 			foreach (GameObject go in Scene.objects)
 			{
 				go.destroyed = true;
@@ -68,11 +70,6 @@ namespace UnityEngine
 			var go = new GameObject(name, false) { prefab = true };
 			Scene.Register(go);
 			return go;
-		}
-		public static void MarkAsPrefab(GameObject go)
-		{
-			Scene.MarkPrefab(go);
-			Scene.Refresh(go);
 		}
 
 		public static void SendApplicationPause(bool paused) { Scene.Broadcast("OnApplicationPause", paused, true); }
@@ -224,7 +221,7 @@ namespace UnityEngine
 			else o.destroyed = true;
 		}
 
-		static void Finish(IList<MonoBehaviour> mbs)
+		internal static void Finish(IList<MonoBehaviour> mbs)
 		{
 			foreach (MonoBehaviour mb in mbs)
 				if (mb.onEnableSent) { mb.onEnableSent = false; Messaging.Callback(mb, "OnDisable"); }

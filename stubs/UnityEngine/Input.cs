@@ -23,8 +23,6 @@ namespace UnityEngine
 		{
 			if (down ? held.Add(key) : held.Remove(key)) (down ? pressed : released).Add(key);
 		}
-		// Host: mouse button b is KeyCode.Mouse0 + b, as in Unity.
-		public static void SetMouseButton(int button, bool down) { SetKey(KeyCode.Mouse0 + button, down); }
 
 		internal static void EndFrame() { pressed.Clear(); released.Clear(); }
 		internal static void Clear()

@@ -3,11 +3,9 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		static int s;
 		static System.Random rng = new System.Random(0);
 
-		public static int seed { get { return s; } set { InitState(value); } }
-		public static void InitState(int newSeed) { s = newSeed; rng = new System.Random(newSeed); }
+		public static void InitState(int newSeed) { rng = new System.Random(newSeed); }
 
 		// 0..1, both ends included.
 		public static float value { get { return rng.Next(0, 0x1000001) / (float)0x1000000; } }

@@ -234,7 +234,7 @@ public class GameEndTests : MenuJobTest
 		PlayerPrefs.SetInt("totalCoins", 100);
 		PlayerPrefs.SetInt("totalDistance", 4990);
 		StartRun();
-		Autopilot(4f);
+		Play(Never, 4f);
 		RunUntilDeath();
 		int score = Value("score"), distance = Value("distance"), coins = Value("runCoins");
 		Assert.True(score > 0 && distance > 10 && coins > 0, ScriptRunner.StateLine());
@@ -258,7 +258,7 @@ public class GameEndTests : MenuJobTest
 	public void AShorterRunKeepsTheBests()
 	{
 		StartRun();
-		Autopilot(4f);
+		Play(Never, 4f);
 		RunUntilDeath();
 		int score = Value("score"), distance = Value("distance"), coins = Value("runCoins");
 		Click("RestartMenu", "RunAgainClicked");

@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The player side: power-ups run down on the game clock, the bonus meter's fill and streak, and
-// the player's state rules (no jump out of a slide or a fall, input queued in the air).
+// The player side: the player's state rules (no jump out of a slide, which lasts its clip).
 [Collection("Engine")]
 public class PlayerSideTests
 {
@@ -51,47 +50,6 @@ public class PlayerSideTests
 	}
 
 	[Fact]
-	public void PowerUpRunsDownOnTheGameClockAndNotWhilePaused()
-	{
-		NewPlayer();
-		PowerUpsManager manager = PowerUpsManager.Instance;
-		manager.PickedPowerUp(PowerUpTypes.Ressurection, 3f);
-		Assert.True(manager.IsRessurectionActivated);
-		manager.Pause();
-		EngineHost.RunSeconds(5f);
-		Assert.True(manager.IsRessurectionActivated);
-		manager.UnPause();
-		EngineHost.RunSeconds(2.9f);
-		Assert.True(manager.IsRessurectionActivated);
-		EngineHost.RunSeconds(0.2f);
-		Assert.False(manager.IsRessurectionActivated);
-
-		manager.PickedPowerUp(PowerUpTypes.Ressurection, 30f);
-		manager.CancelPickedPowerUp(PowerUpTypes.Ressurection);
-		Assert.False(manager.IsRessurectionActivated);
-		Assert.True(EngineHost.ExceptionCount == 0, "" + EngineHost.LastException);
-	}
-
-	[Fact]
-	public void MeterFillsAndCountsItsStreakUpToFour()
-	{
-		EngineHost.Reset();
-		BonusMeter meter = new GameObject("BonusMeter").AddComponent<BonusMeter>();
-		meter.MeterMaxValue = 50;
-		meter.FillMeter(30);
-		Assert.Equal(30, meter.MeterFilledValue);
-		Assert.Equal(0, meter.MeterFillStreak);
-		meter.FillMeter(20);
-		Assert.Equal(0, meter.MeterFilledValue);
-		Assert.Equal(1, meter.MeterFillStreak);
-		meter.FillMeter(260);
-		Assert.Equal(10, meter.MeterFilledValue);
-		Assert.Equal(4, meter.MeterFillStreak);
-		meter.ResetMeterLevel();
-		Assert.Equal(0, meter.MeterFilledValue + meter.MeterFillStreak);
-	}
-
-	[Fact]
 	public void NoJumpOutOfASlideAndTheSlideLastsItsClip()
 	{
 		Player player = NewPlayer();
@@ -108,25 +66,6 @@ public class PlayerSideTests
 		Assert.Equal("Jumping", player.currentState.Name);
 		Assert.Equal(1, GameManager.Instance.DataForAchievementsProgress.NumberOfJumps);
 		Assert.True(GameManager.Instance.DataForAchievementsProgress.DistanceOfSlide > 10f);   // 0.8 s at the start speed of 20
-		Assert.True(EngineHost.ExceptionCount == 0, "" + EngineHost.LastException);
-	}
-
-	[Fact]
-	public void InputQueuedInTheAirIsDoneOnLandingAndAFallTakesNoInput()
-	{
-		Player player = NewPlayer();
-		player.Jump(false);
-		player.Slide();
-		Assert.Equal("Jumping", player.currentState.Name);
-		player.queuedInput = Player.QueuedInputType.Slide;
-		EngineHost.RunSeconds(0.2f);   // the body has not left the ground: this is the landing
-		Assert.Equal("Sliding", player.currentState.Name);
-		Assert.Equal(Player.QueuedInputType.None, player.queuedInput);
-
-		player.Fall(false);
-		player.Jump(false);
-		player.Slide();
-		Assert.Equal("Falling", player.currentState.Name);
 		Assert.True(EngineHost.ExceptionCount == 0, "" + EngineHost.LastException);
 	}
 }

@@ -12,71 +12,16 @@ using Xunit;
 [Collection("Engine")]
 public abstract class RunJobTest : SceneTest
 {
-	readonly HashSet<Obstacle> met = new HashSet<Obstacle>();
-
-	protected static PlayerController Controller { get { return GameManager.Instance.PlayerController; } }
-	protected static string Pose { get { return GameManager.Instance.Player.currentState.Name; } }
 	protected static string State { get { return GameManager.Instance.currentState.Name; } }
 	protected static PowerUpsManager PowerUps { get { return PowerUpsManager.Instance; } }
 	protected static HUDMenuScript Hud { get { return MenuManager.Instance.hudRef; } }
 	protected static AchievementsData Counters { get { return GameManager.Instance.DataForAchievementsProgress; } }
-
-	protected static void Do(string command)
-	{
-		ScriptRunner.Execute(command);
-	}
-
-	/// <summary>How far ahead of the runner, along its way, the object is.</summary>
-	protected static float Ahead(Component thing)
-	{
-		return Vector3.Dot(thing.transform.position - Controller.transform.position, Controller.transform.forward);
-	}
 
 	/// <summary>The runner's offset to the right of the centre line of its path.</summary>
 	protected static float Lane()
 	{
 		return Vector3.Dot(Controller.transform.position - Controller.GetSegmentCenter(), Controller.transform.right);
 	}
-
-	protected static bool Grounded()
-	{
-		return Controller.GetComponent<CharacterController>().isGrounded;
-	}
-
-	/// <summary>
-	/// Plays until done (true) or the seconds are up (false): takes the corners when turn, jumps the fences and
-	/// gaps, slides under the beams, runs on the walls and throws at the vases, except the obstacles left to the test.
-	/// </summary>
-	protected bool Play(Func<bool> done, float seconds, bool turn = true, Predicate<Obstacle> leave = null)
-	{
-		for (int frame = 0; frame < seconds / EngineHost.Step; frame++)
-		{
-			if (done())
-				return true;
-			Segment segment = SegmentsGenerator.Instance.CurrentSegment;
-			if (turn && Controller.allowTurnInput && Controller.TurningDirection == Segment.TurnDirections.None && segment.turnDirection != Segment.TurnDirections.None)
-				Do(segment.turnDirection == Segment.TurnDirections.Left ? "swipe left" : "swipe right");
-			foreach (Obstacle obstacle in UnityEngine.Object.FindObjectsOfType(typeof(Obstacle)))
-			{
-				float ahead = Ahead(obstacle);
-				Obstacle.ObstacleAvoidanceActions action = obstacle.mainActionForDeathAnimation;
-				if (met.Contains(obstacle) || ahead < 0f || Mathf.Abs(Vector3.Dot(obstacle.transform.position - Controller.transform.position, Controller.transform.right)) > 6f
-					|| (leave != null && leave(obstacle)))
-					continue;
-				if (obstacle is BreakableObstacle)
-				{
-					if (ahead < 30f && met.Add(obstacle))
-						Do("tap 1");
-				}
-				else if (Pose == "Running" && Grounded() && ahead < (action == Obstacle.ObstacleAvoidanceActions.RunOnWall ? 12f : 7f) && met.Add(obstacle))
-					Do(action == Obstacle.ObstacleAvoidanceActions.Slide ? "swipe down" : action == Obstacle.ObstacleAvoidanceActions.RunOnWall ? "swipe right" : "swipe up");
-			}
-			EngineHost.Frame();
-		}
-		return done();
-	}
-
-	protected static bool Never() { return false; }
 
 	protected static T Find<T>(Predicate<T> match) where T : UnityEngine.Object
 	{

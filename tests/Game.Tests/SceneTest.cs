@@ -18,6 +18,7 @@ public abstract class SceneTest : IDisposable
 
 	public void Dispose()
 	{
+		EngineHost.Reset();
 		File.Delete(prefs);
 	}
 
@@ -42,48 +43,61 @@ public abstract class SceneTest : IDisposable
 		ScriptRunner.Execute("click PreGameBoostMenu PlayGameClicked");
 	}
 
-	/// <summary>
-	/// Plays for the given seconds like a player reading the track: swipes toward the corner inside its turn window,
-	/// jumps fences and gaps, slides under beams, runs on the wall past blocks and throws at vases. Returns the turns made.
-	/// </summary>
-	protected static int Autopilot(float seconds)
+	readonly HashSet<Obstacle> met = new HashSet<Obstacle>();
+
+	protected static PlayerController Controller { get { return GameManager.Instance.PlayerController; } }
+	protected static string Pose { get { return GameManager.Instance.Player.currentState.Name; } }
+
+	protected static void Do(string command)
 	{
-		var handled = new HashSet<Obstacle>();
-		int turns = 0;
-		PlayerController controller = GameManager.Instance.PlayerController;
-		Vector3 facing = controller.transform.forward;
-		for (int frame = 0; frame < seconds / EngineHost.Step && GameManager.Instance.currentState.Name == "playingGame"; frame++)
+		ScriptRunner.Execute(command);
+	}
+
+	/// <summary>How far ahead of the runner, along its way, the object is.</summary>
+	protected static float Ahead(Component thing)
+	{
+		return Vector3.Dot(thing.transform.position - Controller.transform.position, Controller.transform.forward);
+	}
+
+	protected static bool Grounded()
+	{
+		return Controller.GetComponent<CharacterController>().isGrounded;
+	}
+
+	/// <summary>
+	/// Plays until done (true) or the seconds are up (false): takes the corners when turn, jumps the fences and
+	/// gaps, slides under the beams, runs on the walls and throws at the vases, except the obstacles left to the test.
+	/// </summary>
+	protected bool Play(Func<bool> done, float seconds, bool turn = true, Predicate<Obstacle> leave = null)
+	{
+		for (int frame = 0; frame < seconds / EngineHost.Step; frame++)
 		{
-			Transform player = controller.transform;
+			if (done())
+				return true;
 			Segment segment = SegmentsGenerator.Instance.CurrentSegment;
-			if (controller.allowTurnInput && controller.TurningDirection == Segment.TurnDirections.None && segment.turnDirection != Segment.TurnDirections.None)
-				ScriptRunner.Execute(segment.turnDirection == Segment.TurnDirections.Right ? "swipe right" : "swipe left");
-			bool running = GameManager.Instance.Player.currentState.Name == "Running" && player.GetComponent<CharacterController>().isGrounded;
+			if (turn && Controller.allowTurnInput && Controller.TurningDirection == Segment.TurnDirections.None && segment.turnDirection != Segment.TurnDirections.None)
+				Do(segment.turnDirection == Segment.TurnDirections.Left ? "swipe left" : "swipe right");
 			foreach (Obstacle obstacle in UnityEngine.Object.FindObjectsOfType(typeof(Obstacle)))
 			{
-				Vector3 offset = obstacle.transform.position - player.position;
-				float ahead = Vector3.Dot(offset, player.forward);
-				if (handled.Contains(obstacle) || ahead < 0f || Vector3.Cross(player.forward, offset).magnitude > 6f)
+				float ahead = Ahead(obstacle);
+				Obstacle.ObstacleAvoidanceActions action = obstacle.mainActionForDeathAnimation;
+				if (met.Contains(obstacle) || ahead < 0f || Mathf.Abs(Vector3.Dot(obstacle.transform.position - Controller.transform.position, Controller.transform.right)) > 6f
+					|| (leave != null && leave(obstacle)))
 					continue;
 				if (obstacle is BreakableObstacle)
 				{
-					if (ahead < 30f && !((BreakableObstacle)obstacle).IsBroken && handled.Add(obstacle))
-						ScriptRunner.Execute("tap 1");
+					if (ahead < 30f && met.Add(obstacle))
+						Do("tap 1");
 				}
-				else if (running && ahead < (obstacle.mainActionForDeathAnimation == Obstacle.ObstacleAvoidanceActions.RunOnWall ? 12f : 7f) && handled.Add(obstacle))
-				{
-					Obstacle.ObstacleAvoidanceActions action = obstacle.mainActionForDeathAnimation;
-					ScriptRunner.Execute(action == Obstacle.ObstacleAvoidanceActions.Slide ? "swipe down"
-						: action == Obstacle.ObstacleAvoidanceActions.RunOnWall ? "swipe right" : "swipe up");
-				}
+				else if (Pose == "Running" && Grounded() && ahead < (action == Obstacle.ObstacleAvoidanceActions.RunOnWall ? 12f : 7f) && met.Add(obstacle))
+					Do(action == Obstacle.ObstacleAvoidanceActions.Slide ? "swipe down" : action == Obstacle.ObstacleAvoidanceActions.RunOnWall ? "swipe right" : "swipe up");
 			}
 			EngineHost.Frame();
-			if (Vector3.Dot(facing, controller.transform.forward) < 0.5f)
-				turns++;
-			facing = controller.transform.forward;
 		}
-		return turns;
+		return done();
 	}
+
+	protected static bool Never() { return false; }
 
 	/// <summary>Waits without input until the run is over (a missed corner or an obstacle ends it).</summary>
 	protected static void RunUntilDeath()

@@ -13,9 +13,7 @@ namespace Chartboost
 		public static void cacheInterstitial(string location)
 		{
 			Debug.Log("Chartboost: cacheInterstitial(" + location + ")");
-			// A request kept from before the engine was reset (a later frame than now) belongs to an earlier session.
-			int at;
-			if (!requested.TryGetValue(location, out at) || at > Time.frameCount) requested[location] = Time.frameCount;
+			requested[location] = Time.frameCount;
 		}
 
 		public static bool hasCachedInterstitial(string location)

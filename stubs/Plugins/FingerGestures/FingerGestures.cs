@@ -43,24 +43,4 @@ public static class FingerGestures
 		if (OnFingerTap != null) OnFingerTap(0, fingerPos, tapCount);
 		if (OnTap != null) OnTap(fingerPos, tapCount);
 	}
-
-	public static void FireFingerDown(int fingerIndex, Vector2 fingerPos)
-	{
-		if (OnFingerDown != null) OnFingerDown(fingerIndex, fingerPos);
-	}
-
-	public static void FireDragBegin(Vector2 fingerPos, Vector2 delta)
-	{
-		if (OnDragBegin != null) OnDragBegin(fingerPos, delta);
-	}
-
-	public static void FireDragMove(Vector2 fingerPos, Vector2 delta)
-	{
-		if (OnDragMove != null) OnDragMove(fingerPos, delta);
-	}
-
-	public static void FireDragEnd(Vector2 fingerPos)
-	{
-		if (OnDragEnd != null) OnDragEnd(fingerPos);
-	}
 }

@@ -1,7 +1,6 @@
 // Stand-ins for NGUI's UIProgressBar, UISlider and EventDelegate (the NGUI UI library is not available
 // here). A bar holds a value; when the value changes (and once in Start, as NGUI notifies the initial
-// value) it sets UIProgressBar.current to itself, sends `functionName` with the value to `eventReceiver`
-// (NGUI's older slider API, e.g. OnSliderChange(float)) and runs each `onChange` delegate (no argument).
+// value) it sets UIProgressBar.current to itself and runs each `onChange` delegate (no argument).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -26,8 +25,6 @@ public class UIProgressBar : MonoBehaviour
 {
 	public static UIProgressBar current;
 
-	public GameObject eventReceiver;
-	public string functionName = "OnSliderChange";
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	float mValue = 1f;
@@ -52,8 +49,6 @@ public class UIProgressBar : MonoBehaviour
 	{
 		UIProgressBar previous = current;
 		current = this;
-		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
-			eventReceiver.SendMessage(functionName, mValue, SendMessageOptions.DontRequireReceiver);
 		foreach (EventDelegate d in onChange) d.Execute();
 		current = previous;
 	}

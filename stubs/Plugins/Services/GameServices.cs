@@ -1,40 +1,29 @@
 // Stand-in for the game services plugin (Game Center on iOS, the game services on Android; neither
 // service is available here). Like the Android build's silent sign-in, it signs the local player in
-// when asked (answering on the next frame). The leaderboards hold only what this session submitted,
-// as the local player's entries; showing them only logs.
+// when asked (answering on the next frame). There is no leaderboard server: a submitted score is
+// logged, a load answers no scores and showing the leaderboards only logs.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class GameServices
 {
 	public class LeaderboardScore
 	{
-		public string playerName;
-		public long value;
 	}
-
-	public const string LocalPlayerName = "Local Player";
-	static readonly Dictionary<string, long> best = new Dictionary<string, long>();
 
 	public static void AuthenticateLocalPlayer(Action<bool, string> answer)
 	{
-		ServiceClock.After(0f, () => answer(true, LocalPlayerName));
+		ServiceClock.After(0f, () => answer(true, "Local Player"));
 	}
 
 	public static void SubmitScore(string leaderboardId, long score)
 	{
-		long old;
-		if (!best.TryGetValue(leaderboardId, out old) || score > old) best[leaderboardId] = score;
 		Debug.Log("GameServices: SubmitScore(" + leaderboardId + ", " + score + ")");
 	}
 
 	public static void LoadScores(string leaderboardId, Action<LeaderboardScore[]> answer)
 	{
-		List<LeaderboardScore> scores = new List<LeaderboardScore>();
-		long value;
-		if (best.TryGetValue(leaderboardId, out value)) scores.Add(new LeaderboardScore { playerName = LocalPlayerName, value = value });
-		ServiceClock.After(0f, () => answer(scores.ToArray()));
+		ServiceClock.After(0f, () => answer(new LeaderboardScore[0]));
 	}
 
 	public static void ShowLeaderboards()
