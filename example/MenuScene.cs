@@ -237,7 +237,7 @@ public static class MenuScene
 		ObjectivesMenuScript menu = NewMenu<ObjectivesMenuScript>(manager, "ObjectivesMenu");
 		menu.AllMenuButtons = Buttons(menu.gameObject, "ObjectivesBackBtn");
 		menu.scrollMenu = Add<UIScrollView>(menu.gameObject, "ObjectivesScroll");
-		menu.objectiveGrid = ObjectiveGrid(menu.scrollMenu, "ObjectivesGrid");
+		menu.objectiveGrid = Add<UIGrid>(menu.scrollMenu.gameObject, "ObjectivesGrid");
 		menu.objectivePrefab = ObjectivePrefab(menu.scrollMenu);
 	}
 
@@ -246,7 +246,7 @@ public static class MenuScene
 		ObjectivesCompletedMenuScript menu = NewMenu<ObjectivesCompletedMenuScript>(manager, "ObjectivesCompletedMenu");
 		menu.AllMenuButtons = Buttons(menu.gameObject, "ObjectivesNextBtn");
 		menu.scrollMenu = Add<UIScrollView>(menu.gameObject, "CompletedScroll");
-		menu.objectivesGrid = ObjectiveGrid(menu.scrollMenu, "CompletedGrid");
+		menu.objectivesGrid = Add<UIGrid>(menu.scrollMenu.gameObject, "CompletedGrid");
 		menu.objScrollGrid = menu.objectivesGrid;
 		menu.objectivePrefab = ObjectivePrefab(menu.scrollMenu);
 		// AllObjectives is built by the menu from the prefab; the rest are labels.
@@ -440,11 +440,6 @@ public static class MenuScene
 			labels[i] = rows[i].price.label;
 			markers[i] = Add<UISprite>(rows[i].gameObject, rows[i].name + "CoinIcon").gameObject;
 		}
-	}
-
-	static UIGrid ObjectiveGrid(UIScrollView scroll, string name)
-	{
-		return Add<UIGrid>(scroll.gameObject, name);
 	}
 
 	/// <summary>An objective row: a tick when earned, a blank box when not, its title and text; dragging it scrolls the list.</summary>
