@@ -55,7 +55,7 @@ public static class GameScene
 		Make.Live(enemies);
 
 		GameObject difficulty = Make.Root("DifficultyManager");
-		difficulty.AddComponent<DifficultyManager>().settingsXML = new TextAsset(DifficultySettings());
+		difficulty.AddComponent<DifficultyManager>().settingsXML = Data("DifficultySettings.xml");
 		Make.Live(difficulty);
 
 		GameObject markers = Make.Root("FriendsMarkerManager");
@@ -73,17 +73,23 @@ public static class GameScene
 		GameObject debug = Make.Root("DebugTools");
 		debug.AddComponent<GUIText>();
 		debug.AddComponent<HUDFPS>().fpsLable = Make.Child(debug, "FpsLabel", Vector3.zero).AddComponent<UILabel>();
-		debug.AddComponent<LDT>().isTestScreenEnabled = Environment.GetEnvironmentVariable("DEBUG_OVERLAY") == "1";
+		LDT overlay = debug.AddComponent<LDT>();
+		overlay.isTestScreenEnabled = Environment.GetEnvironmentVariable("DEBUG_OVERLAY") == "1";
+		// Its difficulty presets; the world has no rooftop piece, so RooftopOnly lays no obstacles, like Turns and StraightOnly.
+		overlay.obstacleWithPowerUps = Data("AllObstacles.xml");
+		overlay.TeeSettings = Data("WallRunOnly.xml");
+		overlay.turnsSettings = overlay.StrightOnlySettings = overlay.RooftopOnly = Data("NoObstacles.xml");
+		overlay.BreakableObstacleOnlySettings = Data("BreakableOnly.xml");
 		Make.Live(debug);
 	}
 
-	/// <summary>The difficulty settings shipped with the game (an embedded resource of the game's assembly).</summary>
-	static string DifficultySettings()
+	/// <summary>A data file shipped with the game (002_part/data, an embedded resource of the game's assembly).</summary>
+	static TextAsset Data(string file)
 	{
 		System.Reflection.Assembly game = typeof(GameManager).Assembly;
-		string name = Array.Find(game.GetManifestResourceNames(), n => n.EndsWith("DifficultySettings.xml"));
+		string name = Array.Find(game.GetManifestResourceNames(), n => n.EndsWith("." + file));
 		using (StreamReader reader = new StreamReader(game.GetManifestResourceStream(name)))
-			return reader.ReadToEnd();
+			return new TextAsset(reader.ReadToEnd());
 	}
 
 	static void BuildDataManager()

@@ -1,6 +1,6 @@
 // The host's input: runs a script of commands, one a line, against the scene (the README lists them).
 //   wait S | swipe left|right|up|down | tap N | tilt X | click <object> <handler> [argument] | drag <object> V | pause | resume
-//   notification | dialog N | network on|off | key <key> down|up | state | labels <object> | gui [button]
+//   notification | dialog N | network on|off | key <key> down|up | state | labels <object> | gui [button] | type TEXT
 //   (blank lines and lines starting with '#' are skipped)
 using System;
 using System.Globalization;
@@ -79,11 +79,17 @@ public static class ScriptRunner
 				break;
 			case "gui":
 				// The debug overlay's buttons (immediate-mode GUI): one frame is drawn, with the named button pressed
-				// if one is named; the buttons drawn are listed.
+				// if one is named; the buttons drawn are listed, then the texts of the labels drawn.
 				GUI.Pressed = word.Length > 1 ? line.Trim().Substring(3).Trim() : null;
 				EngineHost.Frame();
-				Console.WriteLine("gui: [" + string.Join("] [", GUI.Drawn) + "]" + (GUI.Pressed != null ? " no button " + GUI.Pressed : ""));
+				Console.WriteLine("gui: [" + string.Join("] [", GUI.Drawn).Replace("\n", " ") + "]" + (GUI.Pressed != null ? " no button " + GUI.Pressed : ""));
+				if (GUI.Labels.Count > 0)
+					Console.WriteLine("gui labels: [" + string.Join("] [", GUI.Labels).Replace("\n", " ") + "]");
 				GUI.Pressed = null;
+				break;
+			case "type":
+				// The player types TEXT into the overlay's text field on screen: the next text field drawn holds it.
+				GUI.Typed = line.Trim().Substring(4).Trim();
 				break;
 			case "labels":
 				// What the player reads on the named object: each label shown under it, as "name: text".

@@ -57,6 +57,7 @@ namespace UnityEngine
 			Scheduler.Run();
 			Scene.Broadcast("LateUpdate");
 			GUI.Drawn.Clear();
+			GUI.Labels.Clear();
 			Scene.Broadcast("OnGUI");
 			Scene.ProcessDestroys();
 			Input.EndFrame();

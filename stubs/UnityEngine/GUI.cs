@@ -1,6 +1,7 @@
-// Part of the Unity engine stand-in: immediate-mode GUI, inert (nothing is drawn). The texts of the GUI.Buttons
-// drawn in the last frame are kept in Drawn for the host, and a button is pressed only by the host: the next
-// GUI.Button drawn with the text in Pressed returns true, once.
+// Part of the Unity engine stand-in: immediate-mode GUI, inert (nothing is drawn). The texts of the GUI.Buttons and
+// GUI.Labels drawn in the last frame are kept in Drawn and Labels for the host. Only the host presses and types: the
+// next GUI.Button drawn with the text in Pressed (a line break read as a space) returns true, once, and the next
+// text field drawn returns Typed, once.
 namespace UnityEngine
 {
 	public static class GUI
@@ -9,24 +10,30 @@ namespace UnityEngine
 		public static Color color { get; set; } = Color.white;
 		public static int depth { get; set; }
 
-		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
+		public static void Label(Rect position, string text) { Labels.Add(text); }
+		public static void Label(Rect position, string text, GUIStyle style) { Label(position, text); }
 		public static void Box(Rect position, string text) { }
 		public static void Box(Rect position, string text, GUIStyle style) { }
 		public static readonly System.Collections.Generic.List<string> Drawn = new System.Collections.Generic.List<string>();
-		public static string Pressed;
+		public static readonly System.Collections.Generic.List<string> Labels = new System.Collections.Generic.List<string>();
+		public static string Pressed, Typed;
 
 		public static bool Button(Rect position, string text)
 		{
 			Drawn.Add(text);
-			if (text != Pressed) return false;
+			if (text.Replace('\n', ' ') != Pressed) return false;
 			Pressed = null;
 			return true;
 		}
 		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, text); }
-		public static string TextField(Rect position, string text) { return text; }
-		public static string TextField(Rect position, string text, int maxLength) { return text; }
-		public static string TextArea(Rect position, string text) { return text; }
+		public static string TextField(Rect position, string text)
+		{
+			string typed = Typed ?? text;
+			Typed = null;
+			return typed;
+		}
+		public static string TextField(Rect position, string text, int maxLength) { return TextField(position, text); }
+		public static string TextArea(Rect position, string text) { return TextField(position, text); }
 		public static bool Toggle(Rect position, bool value, string text) { return value; }
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
 		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) { return value; }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -529,7 +530,8 @@ public class SaveAndLoadJobTests : MetaJobsTest
 	}
 }
 
-// The release build: IsQABuild() is false and the debug overlay (LDT) is switched off in the scene.
+// The release build: IsQABuild() is false and the debug overlay (LDT) is switched off in the scene unless a test
+// switches it on: its buttons, presets, settings address and typed coins.
 [Collection("Engine")]
 public class DebugToolsTests : MetaJobsTest
 {
@@ -543,11 +545,16 @@ public class DebugToolsTests : MetaJobsTest
 		Assert.False(GameObject.Find("DebugTools").GetComponent<HUDFPS>().enabled);
 	}
 
-	[Fact]
-	public void WithTheOverlayOnTheMenusDebugButtonsWorkButTheQaMenuStaysOut()
+	static void BootWithTheOverlay()
 	{
 		Boot(true);
 		GameObject.Find("DebugTools").GetComponent<LDT>().isTestScreenEnabled = true;
+	}
+
+	[Fact]
+	public void WithTheOverlayOnTheMenusDebugButtonsWorkButTheQaMenuStaysOut()
+	{
+		BootWithTheOverlay();
 		string buttons = Run("gui");
 		Assert.Contains("[DeletePrefs]", buttons);
 		Assert.DoesNotContain("QAMenu", buttons);
@@ -556,6 +563,46 @@ public class DebugToolsTests : MetaJobsTest
 		Run("click MainMenu ObjectivesClicked", "click PopUpMenu OkBtnClicked", "gui Obj Complete");
 		Assert.Equal(1, PlayerPrefs.GetInt("NumberOfAchievements"));
 		Assert.Equal(MenuStates.ObjectivesMenu, MenuManager.Instance.currentMenuState);
+	}
+
+	[Fact]
+	public void ARunAfterThePresetBreakableOnlyMeetsOnlyVases()
+	{
+		BootWithTheOverlay();
+		Run("gui Breakable Only", "click MainMenu PlayGameClicked", "click PreGameBoostMenu PlayGameClicked");
+		HashSet<Obstacle> met = new HashSet<Obstacle>();
+		Play(() => { foreach (Obstacle obstacle in UnityEngine.Object.FindObjectsOfType(typeof(Obstacle))) met.Add(obstacle); return false; }, 20f);
+		Assert.Equal("playingGame", GameManager.Instance.currentState.Name);
+		Assert.Contains(met, obstacle => obstacle is BreakableObstacle);
+		Assert.All(met, obstacle => Assert.IsType<BreakableObstacle>(obstacle));
+	}
+
+	[Fact]
+	public void SettingsLoadedFromATypedAddressAreAppliedSavedAndLoadedAtTheNextLaunch()
+	{
+		string file = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid() + ".xml");
+		File.WriteAllText(file, "<DifficultySettings><DifficultyLevel><LevelName>FromFile</LevelName>"
+			+ "<PlayerSettings><MaxSpeed>22</MaxSpeed></PlayerSettings></DifficultyLevel></DifficultySettings>");
+		BootWithTheOverlay();
+		Assert.Contains("[Downloading failed! Could not find file", Run("type file://" + file + ".missing", "gui Load Settings", "wait 0.1", "gui"));
+		Assert.False(PlayerPrefs.HasKey("SettingsUrl"));
+
+		Assert.Contains("[Settings Applied!]", Run("type file://" + file, "gui Load Settings", "wait 0.1", "gui"));
+		Assert.Equal("file://" + file, PlayerPrefs.GetString("SettingsUrl"));
+		Relaunch();
+		File.Delete(file);
+		Assert.Equal("FromFile", DifficultyManager.Instance.currentLevel.LevelName);
+		Assert.Equal(DifficultyManager.SettingsSourceType.WebServer, DifficultyManager.Instance.currSource);
+	}
+
+	[Fact]
+	public void CoinsTypedOnTheStatsMenuAreAddedAndTakenBack()
+	{
+		BootWithTheOverlay();
+		Run("click MainMenu StatsClicked", "wait 1", "type 500", "gui Inc Coins");
+		Assert.Equal(500, Value("bank"));
+		Run("gui Dec Coins");
+		Assert.Equal(0, Value("bank"));
 	}
 
 	[Fact]
