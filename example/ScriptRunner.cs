@@ -82,7 +82,7 @@ public static class ScriptRunner
 				// if one is named; the buttons drawn are listed, then the texts of the labels drawn.
 				GUI.Pressed = word.Length > 1 ? line.Trim().Substring(3).Trim() : null;
 				EngineHost.Frame();
-				Console.WriteLine("gui: [" + string.Join("] [", GUI.Drawn).Replace("\n", " ") + "]" + (GUI.Pressed != null ? " no button " + GUI.Pressed : ""));
+				Console.WriteLine("gui: [" + string.Join("] [", GUI.Drawn) + "]" + (GUI.Pressed != null ? " no button " + GUI.Pressed : ""));
 				if (GUI.Labels.Count > 0)
 					Console.WriteLine("gui labels: [" + string.Join("] [", GUI.Labels).Replace("\n", " ") + "]");
 				GUI.Pressed = null;

@@ -1,6 +1,6 @@
 // Part of the Unity engine stand-in: immediate-mode GUI, inert (nothing is drawn). The texts of the GUI.Buttons and
-// GUI.Labels drawn in the last frame are kept in Drawn and Labels for the host. Only the host presses and types: the
-// next GUI.Button drawn with the text in Pressed (a line break read as a space) returns true, once, and the next
+// GUI.Labels drawn in the last frame are kept in Drawn (a line break as a space) and Labels for the host. Only the host
+// presses and types: the next GUI.Button drawn with the text in Pressed returns true, once, and the next
 // text field drawn returns Typed, once.
 namespace UnityEngine
 {
@@ -20,8 +20,9 @@ namespace UnityEngine
 
 		public static bool Button(Rect position, string text)
 		{
+			text = text.Replace('\n', ' ');
 			Drawn.Add(text);
-			if (text.Replace('\n', ' ') != Pressed) return false;
+			if (text != Pressed) return false;
 			Pressed = null;
 			return true;
 		}
