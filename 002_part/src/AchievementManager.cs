@@ -754,17 +754,20 @@ public static AchievementManager Instance
     {
         if (index < Achievements.Length)
         {
+            bool wasEarned = Achievements[index].Earned;
             Achievements[index].Earned = status;
             if (status)
             {
                 PlayerPrefs.SetInt(Achievements[index].Name, 1);
-                // The count moves by one on each call, whatever the entry's previous state.
-                numberOfAchievementsUnlocked++;
+                // The count moves by one only when the entry's state changes.
+                if (!wasEarned)
+                    numberOfAchievementsUnlocked++;
             }
             else
             {
                 PlayerPrefs.SetInt(Achievements[index].Name, 0);
-                numberOfAchievementsUnlocked--;
+                if (wasEarned)
+                    numberOfAchievementsUnlocked--;
             }
             PlayerPrefs.SetInt("NumberOfAchievements", numberOfAchievementsUnlocked);
         }

@@ -29,10 +29,15 @@ public class Coin : InteractiveItem {
     private int maxCoinSound = 7;
 
     public CoinSpawner.CoinSpawnerLevels thisCoinLevel;
+
+    private SphereCollider pickupSphere;
+    private float defaultRadius;
 	
 	protected override void Start () {
 		
 		base.Start ();
+		pickupSphere = GetComponent<SphereCollider>();
+		defaultRadius = pickupSphere.radius;
 		this.playerGO = GameManager.Instance.PlayerGO;
 		this.player = GameManager.Instance.Player;
 		// Each coin spins at its own speed, between 65 and 84 with the int overload.
@@ -138,8 +143,7 @@ public class Coin : InteractiveItem {
 
                             if (defaultPositionSetOnce && defaultPath == AvailablePath.AvailablePathEnum.Left)
                             {
-                                // 1.6 equals 2*deltaX only while deltaX is the default 0.8.
-                                transform.Translate(new Vector3(1.6f, 0f, 0f));
+                                transform.Translate(new Vector3(2f * deltaX, 0f, 0f));
                             }
                             else if (defaultPositionSetOnce && defaultPath == AvailablePath.AvailablePathEnum.Right)
                             {}
@@ -193,9 +197,12 @@ public class Coin : InteractiveItem {
 		}
 		
 		if(PowerUpsManager.Instance.IsBoostActivated) {
-			// During boost the pickup radius is 1.5 so coins are easier to collect.
-			GetComponent<SphereCollider>().radius = 1.5f;
+			// During boost the pickup radius is 1.5 so coins are easier to collect; after it the
+			// coin's own radius is back.
+			pickupSphere.radius = 1.5f;
 		}
+		else
+			pickupSphere.radius = defaultRadius;
 	}
 	
 	protected override void OnPickup(GameObject playerGO) {

@@ -44,7 +44,7 @@ public class CoinCurveTrigger : MonoBehaviour {
 			}
 			
 			Vector3 position = GetPosition();
-			if(Mathf.Abs(fwdVec.x) > 0.0f)
+			if(Mathf.Abs(fwdVec.x) > Mathf.Abs(fwdVec.z))
 			{
 				other.gameObject.transform.position = new Vector3(position.x, position.y, other.gameObject.transform.position.z);
 			}

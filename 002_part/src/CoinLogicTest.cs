@@ -31,10 +31,10 @@ public class CoinLogicTest : MonoBehaviour {
 		}
 		else
 		{
-			// The power of ten is one below the digit count. For example, 4567 gives 1000, a
-			// leading digit of 4, and a range of 4001–5000. 101 gives 101–200.
-			PowerVal=Mathf.Pow(10,(value.ToString().Length-1));
-			coinAnalyicsMinValue=(int) ( value/ PowerVal);
+			// The power of ten is one below the digit count of value-1. For example, 4567 gives
+			// 1000, a leading digit of 4, and a range of 4001–5000. 101 and 200 give 101–200.
+			PowerVal=Mathf.Pow(10,((value-1).ToString().Length-1));
+			coinAnalyicsMinValue=(int) ( (value-1)/ PowerVal);
 			coinAnalyicsMaxValue= ( int)   (coinAnalyicsMinValue +1);
 			
 			coinAnalyicsMinValue=(int) coinAnalyicsMinValue * (int) PowerVal;

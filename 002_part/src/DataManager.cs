@@ -1376,7 +1376,7 @@ public class DataManager : MonoBehaviour
         }
         else
         {
-            PluginsManager.TwiterShare(StatsManager.Instance.HighestScore,true);
+            PluginsManager.TwiterShare(StatsManager.Instance.HighestScore,false);
         }
     }
 	

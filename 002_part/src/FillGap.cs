@@ -16,7 +16,8 @@ public class FillGap : MonoBehaviour
             renderer.enabled = !collider.isTrigger;
         }
         tempColor.a = 1;
-        renderer.material.SetColor("_Color",tempColor); 
+        if(renderer!=null)
+            renderer.material.SetColor("_Color",tempColor); 
         
         if(GameManager.Instance.currentState!=null)
         {
@@ -106,6 +107,7 @@ public class FillGap : MonoBehaviour
     {
         doBlinking = false;
         tempColor.a = 1;
-        renderer.material.SetColor("_Color",tempColor);
+        if(renderer!=null)
+            renderer.material.SetColor("_Color",tempColor);
     }
 }

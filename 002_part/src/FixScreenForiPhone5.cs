@@ -15,18 +15,18 @@ public class FixScreenForiPhone5 : MonoBehaviour
         transform.parent.transform.localScale = new Vector3(deviceAspectRatio / 0.666666666666f,1,1);
         if (AllPanals != null)
         {
-            // This offset is added to each object's own x scale. With the parent at 0.845 the
-            // offset is +0.155, so an object at 1 becomes 1.155.
-            float offset = 1 - transform.parent.transform.localScale.x;
+            // Each object's own x scale is multiplied by this inverse of the parent's. With the
+            // parent at 0.845 an object at 1 becomes 1.183.
+            float offset = 1 / transform.parent.transform.localScale.x;
             for (int i = 0; i < AllPanals.Length; i++)
             {
-                AllPanals[i].gameObject.transform.localScale = new Vector3(AllPanals[i].gameObject.transform.localScale.x + offset, AllPanals[i].gameObject.transform.localScale.y, AllPanals[i].gameObject.transform.localScale.z);
+                AllPanals[i].gameObject.transform.localScale = new Vector3(AllPanals[i].gameObject.transform.localScale.x * offset, AllPanals[i].gameObject.transform.localScale.y, AllPanals[i].gameObject.transform.localScale.z);
             }
             // OtherObjToScale is read inside the AllPanals null check and has no null check of its
             // own.
             for (int j = 0; j < OtherObjToScale.Length; j++)
             {
-                OtherObjToScale[j].gameObject.transform.localScale = new Vector3(OtherObjToScale[j].gameObject.transform.localScale.x + offset, OtherObjToScale[j].gameObject.transform.localScale.y, OtherObjToScale[j].gameObject.transform.localScale.z);
+                OtherObjToScale[j].gameObject.transform.localScale = new Vector3(OtherObjToScale[j].gameObject.transform.localScale.x * offset, OtherObjToScale[j].gameObject.transform.localScale.y, OtherObjToScale[j].gameObject.transform.localScale.z);
                 Debug.Log("ObjScale:" + OtherObjToScale[j].gameObject.transform.localScale);
             }
         }

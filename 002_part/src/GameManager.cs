@@ -644,6 +644,7 @@ public sealed class GameManager : StateImplementor
             PlayerGO.SendMessage("Unpause", SendMessageOptions.DontRequireReceiver);
             Player.Unpause();
             PowerUpsManager.Instance.UnPause();
+            SoundsManager.Instance.UnpauseAllSoundEffects();
             isPaused = false;
         }
 
@@ -1265,19 +1266,19 @@ public sealed class GameManager : StateImplementor
 
     public AdsTypes GetAdNetworkByAdsValue(int value)
     {
-        // value is overwritten after the first test, so only 0 can select Chartboost here. Any
-        // other input falls through to the first enabled network of Revmob and PlayHeaven, and
-        // then to Chartboost even if it is disabled.
+        // value picks the network to try first; a disabled one passes on to the next in the order
+        // Chartboost, Revmob, PlayHeaven, and after PlayHeaven Chartboost is returned even if it
+        // is disabled.
         if (value == 0 && isNetworkEnabled(AdsTypes.Chartboost))
         {
             return AdsTypes.Chartboost;
         }
-        value = 1;
+        if (value == 0) value = 1;
         if (value==1 && isNetworkEnabled(AdsTypes.Revmob))
         {
             return AdsTypes.Revmob;
         }
-        value = 2;
+        if (value == 1) value = 2;
         if (value==2 && isNetworkEnabled(AdsTypes.PlayHeaven))
         {
             return AdsTypes.PlayHeaven;
@@ -1726,20 +1727,17 @@ public sealed class GameManager : StateImplementor
                 } break;
             case 5:
                 {
-                    // The checks in this case are separate ifs, not one else-if chain, so more
-                    // than one branch can run for the same minute value.
+                    // One else-if chain: each two-minute window gives one reward at most.
                     if (totalMinutes < 52)
                     {
                         DataManager.Instance.IncreaseUtility(UtilitiesTypes.SmokeAndMirrors, 1);
                         Debug.Log("50 Min you get free Smoke and Mirrors");
                     }
-                    
-                    if (totalMinutes < 54)
+                    else if (totalMinutes < 54)
                     {
                         Debug.Log("52 Min you cant get anything");
                     }
-
-                    if (totalMinutes < 56)
+                    else if (totalMinutes < 56)
                     {
                         DataManager.Instance.IncreaseAllPowerUp(1);
                         Debug.Log("54 Min you get All Powerup to level1");

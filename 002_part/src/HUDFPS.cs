@@ -37,6 +37,9 @@ public class HUDFPS : MonoBehaviour
 	
 	void Update()
 	{
+		// A frame of a paused game (time scale 0) takes no time and is not counted.
+		if(Time.deltaTime <= 0)
+			return;
 		timeleft -= Time.deltaTime;
 		accum += Time.timeScale / Time.deltaTime;
 		++frames;
@@ -104,6 +107,7 @@ public class HUDFPS : MonoBehaviour
 	
 	void OnDestroy()
 	{
-		Debug.Log("Average FPS for level was : " + averageFPS / readings);
+		if(readings > 0)
+			Debug.Log("Average FPS for level was : " + averageFPS / readings);
 	}
 }

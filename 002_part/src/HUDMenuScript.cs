@@ -305,8 +305,8 @@ public class HUDMenuScript : Menu
         CountDown.gameObject.SetActiveRecursively(true);
         SoundsManager.Instance.PlayMenuSoundEffects(SoundsManager.LevelSoundsEnum.CountDown);
         CountDown.StartCountDown();
-        // Uses += on the countdown delegate, so every call adds ResumeGame once more. Repeated
-        // countdowns on the same component run it that many times.
+        // ResumeGame is taken off first, so however many countdowns ran it is on the delegate once.
+        CountDown.CountDownFinishedDelegate -= ResumeGame;
         CountDown.CountDownFinishedDelegate += ResumeGame;
     }
     
@@ -438,9 +438,10 @@ public class HUDMenuScript : Menu
     {
         if (DataManager.Instance.isTutorialOn)
         {
+            // As in the skip version, earlier hide timers are cancelled so an older timer cannot
+            // close this message before timeToShow.
+            CancelInvoke("DisableTutorialMsg");
             ShowTutoiralMsg(textToShow);
-            // Unlike the skip version, earlier hide timers are not cancelled, so an older timer
-            // can close this message before timeToShow.
             Invoke("DisableTutorialMsg", timeToShow);
         }
     }

@@ -254,7 +254,7 @@ public class LDT : MonoBehaviour {
 					// in PlayerPrefs under "SettingsUrl" only after a successful apply.
 					DifficultyManager.Instance.LoadSettings(www.text, DifficultyManager.SettingsSourceType.WebServer);
 					status = "Settings Applied!";
-					PlayerPrefs.SetString("SettingsUrl", url);
+					PlayerPrefs.SetString("SettingsUrl", www.url);
 				}
 				catch(System.Exception e)
 				{

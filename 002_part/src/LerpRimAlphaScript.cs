@@ -25,7 +25,7 @@ public class LerpRimAlphaScript : MonoBehaviour {
 		thisMaterial.SetFloat("_RimPower",rimPower);
 		thisMaterial.SetFloat("_Amount",amount);
 		
-		alphaLerpVal+= Time.deltaTime * speed * delta;
+		alphaLerpVal= Mathf.Clamp(alphaLerpVal + Time.deltaTime * speed * delta, alphaLerpMinVal, alphaLerpMaxVal);
 
 		thisMaterial.SetColor("_RimColor",new Color(1,1,1,alphaLerpVal));
 		if(alphaLerpVal<=alphaLerpMinVal)

@@ -140,7 +140,7 @@ public class PauseMenuScript : Menu
             DataManager.Instance.Play_ButtonClickSound();
             DataManager.Instance.isGameWasResumed = false;
 
-            MenuManager.Instance.popupRef.ShowPopup("Restart Game?", "All data of this run will be\nlost. Do you want to exit?", ResetRun, null, PopUpType.YesNo);
+            MenuManager.Instance.popupRef.ShowPopup("Restart Game?", "All data of this run will be\nlost. Do you want to restart?", ResetRun, null, PopUpType.YesNo);
            
         }
         PluginsManager.Flurry_LogEvent("PauseMenu_NewGame");

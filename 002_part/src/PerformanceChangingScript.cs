@@ -33,11 +33,11 @@ public class PerformanceChangingScript : MonoBehaviour
 	
 	void OnGUI()
 	{
-		// int.Parse throws if the field's text is not an integer, including when it is empty.
-		numberOfButtons=int.Parse(GUI.TextField(new Rect(0,Screen.height/4,150,50),numberOfButtons.ToString()));
+		// Text that is not an integer, an empty field among it, reads as 0.
+		int.TryParse(GUI.TextField(new Rect(0,Screen.height/4,150,50),numberOfButtons.ToString()), out numberOfButtons);
 		for(int i=0;i<numberOfButtons;i++)
 			GUI.Button(new Rect(0,Screen.height/4+60,150,50) , "FPSDroper:"+(i+1));
-		numberOfVariablesToCreate = int.Parse(GUI.TextField(new Rect(0,Screen.height/2,150,50),numberOfVariablesToCreate.ToString()));
+		int.TryParse(GUI.TextField(new Rect(0,Screen.height/2,150,50),numberOfVariablesToCreate.ToString()), out numberOfVariablesToCreate);
 		if(GUI.Button(new Rect(0,Screen.height/2+60,150,50) , "Spike"))
 			Spike();
 	}

@@ -260,6 +260,7 @@ public class PlayerController : MonoBehaviour
                     if (controller.isGrounded)
                     {
                         player.StartRunOnWall(wallStartPos,wallEndPos);
+                        DisableRunOnWallInput();
                     }
                     else
                     {
@@ -553,6 +554,7 @@ public class PlayerController : MonoBehaviour
             if(runOnWallQueued)
             {
                 player.StartRunOnWall(wallStartPos, wallEndPos);
+                DisableRunOnWallInput();
                 runOnWallQueued = false;
             }
             moveDirection = transform.forward * speed;
@@ -593,7 +595,7 @@ public class PlayerController : MonoBehaviour
             // forward-axis coordinate gives the lane-centre point beside the player.
             Vector3 segmentPos = new Vector3(currentSegmentCenter.x * Mathf.Abs(transform.right.x), 0, currentSegmentCenter.z * Mathf.Abs(transform.right.z));
             
-            if(player.currentState != null && player.currentState.Name == "StartingRunOnWall" && player.currentState.Name == "EndingRunOnWall")
+            if(player.currentState != null && (player.currentState.Name == "StartingRunOnWall" || player.currentState.Name == "EndingRunOnWall"))
             {
                 playerCenterPos = new Vector3(transform.position.x * Mathf.Abs(transform.forward.x), playerCenterPos.y, transform.position.z * Mathf.Abs(transform.forward.z));
                 playerCenterPos = playerCenterPos + segmentPos;

@@ -47,24 +47,23 @@ public class PopUpMenuScript : Menu
     void NoBtnClicked()
     {
         DataManager.Instance.Play_ButtonClickSound();
+        HideMenu();
 
         if (NoBtnDelegate != null)
         {
            
-			// The callback runs before HideMenu, so it may open another popup only if that
-			// survives the hide that follows.
+			// The callback runs after HideMenu, so it may open another popup.
 			NoBtnDelegate();
         }
-        HideMenu();
     }
     void YesBtnClicked()
     {
         DataManager.Instance.Play_ButtonClickSound();
+        HideMenu();
         if (YesBtnDelegate != null)
         {
 			YesBtnDelegate();
         }
-        HideMenu();
     }
     void OkBtnClicked()
     {

@@ -67,9 +67,7 @@ public class PreGameBoostMenuScript : Menu
     }
     public override void HideMenu()
     {
-        // Restores localPosition although defaultPosition was captured in world space; both match
-        // only when the parent sits at the origin.
-        gameObject.transform.localPosition = defaultPosition;
+        gameObject.transform.position = defaultPosition;
         MoreCoinsMenuTweener.ResetToBeginning();
         foreach (UITweener obj in AllMenuButtons)
         {

@@ -79,9 +79,7 @@ public class RestartMenuScript : Menu {
 			TwitterBtn.gameObject.SetActiveRecursively( false );
 		}
 		
-		// If ninjacelerateObject is unassigned, this line throws whenever the package flag is
-		// false.
-		if( ( DataManager.Instance.isNinjacelerateDone && ninjacelerateObject != null ) || ( !PluginsManager.ninjaceleratePackageHasBeenGet ) )
+		if( ( DataManager.Instance.isNinjacelerateDone && ninjacelerateObject != null ) || ( !PluginsManager.ninjaceleratePackageHasBeenGet && ninjacelerateObject != null ) )
 		{
 			ninjacelerateObject.SetActiveRecursively(false);
 		}
@@ -122,8 +120,8 @@ public class RestartMenuScript : Menu {
 		else 
 		{
 			coinAnalyicsMinValue = DataManager.Instance.GetRecentRunCoins ();
-			PowerVal = Mathf.Pow (10, DataManager.Instance.GetRecentRunCoins ().ToString().Length - 1);
-			coinAnalyicsMinValue = (int)(DataManager.Instance.GetRecentRunCoins () / PowerVal);
+			PowerVal = Mathf.Pow (10, (DataManager.Instance.GetRecentRunCoins () - 1).ToString().Length - 1);
+			coinAnalyicsMinValue = (int)((DataManager.Instance.GetRecentRunCoins () - 1) / PowerVal);
 			coinAnalyicsMaxValue = coinAnalyicsMinValue + 1;
 			coinAnalyicsMinValue *= (int)PowerVal;
 			coinAnalyicsMaxValue *= (int)PowerVal;

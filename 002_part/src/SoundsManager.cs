@@ -173,8 +173,9 @@ public sealed class SoundsManager : MonoBehaviour
             Debug.Log("SoundManager::CurrentSoundOption: " + _currentSoundOption);
             Debug.Log("SoundManager::CurrentSoundOption: " + value);
             _currentSoundOption = value;
-            // For Default only the Default list is taken and the loop stops; for other options
-            // both the chosen list and the Default fallback are picked up in one pass.
+            // For Default only the Default list is taken, the option list is dropped and the loop
+            // stops; for other options both the chosen list and the Default fallback are picked up
+            // in one pass.
             foreach (ListOfSoundOptions soundOption in listOfSoundOptions)
             {
                 if (_currentSoundOption == SoundOptionsEnum.Default)
@@ -182,6 +183,7 @@ public sealed class SoundsManager : MonoBehaviour
                     if (soundOption.soundOption == SoundOptionsEnum.Default)
                     {
                         defaultListOfSounds = soundOption.soundsList;
+                        listOfSounds = null;
                         break;
                     }
                 }
@@ -245,12 +247,18 @@ public sealed class SoundsManager : MonoBehaviour
         fadePlaySound = false;
     }
 
+    // The sources that a pause found playing; only these are played again when it ends.
+    private HashSet<AudioSource> pausedSources = new HashSet<AudioSource>();
+
     public void PauseAllSoundEffects()
      {
         for (int i = freeSoundSourcesStart; i < _allAudioSources.Length; i++)
         {
-            _allAudioSources[i].Stop();
-            _allAudioSources[i].clip = null;
+            if (_allAudioSources[i].isPlaying)
+            {
+                _allAudioSources[i].Pause();
+                pausedSources.Add(_allAudioSources[i]);
+            }
         }
     }
 
@@ -258,7 +266,8 @@ public sealed class SoundsManager : MonoBehaviour
     {
         for (int i = freeSoundSourcesStart; i < _allAudioSources.Length; i++)
         {
-            _allAudioSources[i].Play();
+            if (pausedSources.Remove(_allAudioSources[i]))
+                _allAudioSources[i].Play();
         }
     }
 
@@ -314,7 +323,7 @@ public sealed class SoundsManager : MonoBehaviour
                 { 
                     _allAudioSources[1].volume -= Time.deltaTime;
                     if (_allAudioSources[1].volume <= 0)
-                        fadePlaySound = false;
+                        _allAudioSources[1].Stop();
                 }
                 else
                 {
@@ -329,7 +338,7 @@ public sealed class SoundsManager : MonoBehaviour
                 {
                     _allAudioSources[0].volume -= Time.deltaTime;
                     if (_allAudioSources[0].volume <= 0)
-                        fadePlaySound = false;
+                        _allAudioSources[0].Stop();
                 }
                 else
                 {
@@ -374,7 +383,11 @@ public sealed class SoundsManager : MonoBehaviour
     {
         foreach (AudioSource audioSource in _allAudioSources)
         {
-            audioSource.Pause();
+            if (audioSource.isPlaying)
+            {
+                audioSource.Pause();
+                pausedSources.Add(audioSource);
+            }
         }
     }
 
@@ -383,7 +396,8 @@ public sealed class SoundsManager : MonoBehaviour
     {
         foreach (AudioSource audioSource in _allAudioSources)
         {
-            audioSource.Play();
+            if (pausedSources.Remove(audioSource))
+                audioSource.Play();
         }
     }
 

@@ -37,8 +37,9 @@ public class Spawner
 
     public virtual void Update(float currentDistance, InteractiveItem[] listToChooseFrom)
     {
-        ListOfItems = listToChooseFrom;
-        // Stores the given list, so later calls to the one-argument Update also pick from it.
+        // Stores a non-empty list, so later calls to the one-argument Update also pick from it.
+        if (listToChooseFrom != null && listToChooseFrom.Length > 0)
+            ListOfItems = listToChooseFrom;
         Update(currentDistance, GetRandomItem(listToChooseFrom));
     }
 

@@ -71,7 +71,7 @@ public class StoreMenuScript : Menu {
 	
 	public override void HideMenu ()
 	{
-		gameObject.transform.localPosition = defaultPosition;
+		gameObject.transform.position = defaultPosition;
 		MoreCoinsMenuTweener.ResetToBeginning();
 		foreach(UITweener button in AllMenuButtons)
 		{

@@ -170,8 +170,8 @@ public class TurboRunEffect : PowerUpEffect
 
     protected override void ToggleEffectStart()
     {
-        // The blinking toggle always begins in the off look, so the first toggle update switches
-        // it back on.
+        // The blinking toggle always begins by fading to the off look; the toggle update switches
+        // it back on once that fade ends.
         SetupToggleOff();
         base.ToggleEffectStart();        
     }
@@ -195,7 +195,7 @@ public class TurboRunEffect : PowerUpEffect
     }
 
     /// <summary>
-    /// Sets off-look values without starting a lerp or stamping startTime; state is left as it is.
+    /// Sets off-look values, stamps startTime and starts the fade to the off look.
     /// </summary>
     void SetupToggleOff()
     {
@@ -212,6 +212,8 @@ public class TurboRunEffect : PowerUpEffect
 
         GameManager.Instance.Player.PlayerMaterial.SetFloat("_ApplyColor", 1);
         
+        startTime = Time.realtimeSinceStartup;
+        state = PowerEffectState.LerpToToggleOff;
         isToggledOn = false;
     
     }

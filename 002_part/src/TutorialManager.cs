@@ -124,9 +124,8 @@ public class TutorialManager : MonoBehaviour
 	public void SkipTutorial()
 	{
 		// Skipping runs the full completion path, so first-time completion is recorded; the event
-		// name is built after TutorialCompleted clears TutorialReactivated, so the "_reactivated"
-		// suffix is never added.
-		TutorialCompleted();
+		// is logged first, while TutorialReactivated still tells a replayed tutorial.
 		PluginsManager.Flurry_LogEvent("TutorialSkipped" + (MenuManager.Instance.TutorialReactivated ? "_reactivated" : string.Empty));
+		TutorialCompleted();
 	}
 }

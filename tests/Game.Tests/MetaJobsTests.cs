@@ -123,6 +123,9 @@ public class StoreJobTests : MetaJobsTest
 		Assert.True(characters[1].gameObject.activeSelf && !characters[0].gameObject.activeSelf);
 		Run("click StoreMenu CharacterClicked 0");
 		Assert.True(characters[0].gameObject.activeSelf && DataManager.Instance.currentCharacter == PlayerCharacters.Character1);
+		// The first character has no voice of its own: its jump is the default sound, not the second one's.
+		SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.PlayerJump);
+		Assert.Contains(SoundsManager.Instance.GetComponents<AudioSource>(), s => s.isPlaying && s.clip != null && s.clip.name == "PlayerJump");
 
 		Run("click StoreMenu InvisiblityClicked");
 		Assert.Equal(15900 - 1500 - 9250 - 5000, StatsManager.Instance.TotalGoldCoins);
@@ -379,7 +382,7 @@ public class SharingJobTests : MetaJobsTest
 		PlayerPrefs.SetInt("highScore", 9000);
 		PlayARun();
 		Assert.True(Shown("TweetBtn"));
-		Assert.Contains("Twitter: compose \"My high score is 9000! Can you beat it?\"", Run("click RestartMenu TweetClicked"));
+		Assert.Contains("Twitter: compose \"I just scored 9000! Can you beat it?\"", Run("click RestartMenu TweetClicked"));
 	}
 }
 

@@ -228,11 +228,14 @@ public class WallRunTests : RunJobTest
 		Assert.True(Play(() => On("WallRun") && Ahead(SegmentsGenerator.Instance.CurrentSegment) < -5f, 15f, true,
 			o => o.mainActionForDeathAnimation == Obstacle.ObstacleAvoidanceActions.RunOnWall));
 		Do("swipe right");
+		Assert.True(Play(() => !Grounded(), 0.1f, false, LeaveAll));
+		Do("swipe right");   // off the ground on the way up the wall, a swipe more starts no second wall run
 		Assert.True(Play(() => Pose == "RunningOnWall", 0.5f, false, LeaveAll));
 		Assert.True(Controller.transform.position.y > 1f);
 		Obstacle block = SegmentsGenerator.Instance.CurrentSegment.GetComponentInChildren<Obstacle>();
 		Assert.True(Play(() => Pose == "Running", 2f, false, LeaveAll));
 		Assert.True(Ahead(block) < 0f);
+		Assert.False(Play(() => Pose != "Running", 0.5f, false, LeaveAll));
 		Assert.Equal("playingGame", State);
 		NoErrors();
 	}
@@ -413,6 +416,23 @@ public class PowerUpTests : RunJobTest
 		Assert.True(GameManager.Instance.CoinsCollected > coins);
 		Assert.True(Play(() => !PowerUps.IsMagnetActivated, 13f));
 		Assert.Equal(12f, Time.time - start, 0);
+	}
+
+	[Fact]
+	public void APauseHoldsThePowerUpsLoopAndTheEndOfTheCountdownPlaysItAgain()
+	{
+		Func<bool> loop = () => Array.Exists(SoundsManager.Instance.GetComponents<AudioSource>(), s => s.isPlaying && s.clip != null && s.clip.name == "VortexLoop");
+		Begin();
+		Put<CoinMagnet>(3f);
+		Assert.True(Play(() => PowerUps.IsMagnetActivated, 0.5f));
+		Assert.True(loop());
+		Do("click HUDMenu PauseButtonClicked");
+		Assert.False(loop());
+		Do("click PauseMenu ResumeClicked");
+		Do("wait 3.5");
+		Assert.False(GameManager.Instance.IsPaused());
+		Assert.True(loop());
+		NoErrors();
 	}
 
 	[Fact]
