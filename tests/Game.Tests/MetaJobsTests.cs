@@ -125,7 +125,7 @@ public class StoreJobTests : MetaJobsTest
 		Assert.True(characters[0].gameObject.activeSelf && DataManager.Instance.currentCharacter == PlayerCharacters.Character1);
 		// The first character has no voice of its own: its jump is the default sound, not the second one's.
 		SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.PlayerJump);
-		Assert.Contains(SoundsManager.Instance.GetComponents<AudioSource>(), s => s.isPlaying && s.clip != null && s.clip.name == "PlayerJump");
+		Assert.True(Playing("PlayerJump"));
 
 		Run("click StoreMenu InvisiblityClicked");
 		Assert.Equal(15900 - 1500 - 9250 - 5000, StatsManager.Instance.TotalGoldCoins);

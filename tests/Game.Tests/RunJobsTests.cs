@@ -421,17 +421,16 @@ public class PowerUpTests : RunJobTest
 	[Fact]
 	public void APauseHoldsThePowerUpsLoopAndTheEndOfTheCountdownPlaysItAgain()
 	{
-		Func<bool> loop = () => Array.Exists(SoundsManager.Instance.GetComponents<AudioSource>(), s => s.isPlaying && s.clip != null && s.clip.name == "VortexLoop");
 		Begin();
 		Put<CoinMagnet>(3f);
 		Assert.True(Play(() => PowerUps.IsMagnetActivated, 0.5f));
-		Assert.True(loop());
+		Assert.True(Playing("VortexLoop"));
 		Do("click HUDMenu PauseButtonClicked");
-		Assert.False(loop());
+		Assert.False(Playing("VortexLoop"));
 		Do("click PauseMenu ResumeClicked");
 		Do("wait 3.5");
 		Assert.False(GameManager.Instance.IsPaused());
-		Assert.True(loop());
+		Assert.True(Playing("VortexLoop"));
 		NoErrors();
 	}
 

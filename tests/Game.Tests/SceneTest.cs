@@ -99,6 +99,12 @@ public abstract class SceneTest : IDisposable
 
 	protected static bool Never() { return false; }
 
+	/// <summary>Whether a source of the sounds manager is playing the clip of this name.</summary>
+	protected static bool Playing(string clip)
+	{
+		return Array.Exists(SoundsManager.Instance.GetComponents<AudioSource>(), s => s.isPlaying && s.clip != null && s.clip.name == clip);
+	}
+
 	/// <summary>Waits without input until the run is over (a missed corner or an obstacle ends it).</summary>
 	protected static void RunUntilDeath()
 	{
